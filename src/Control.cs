@@ -1,0 +1,59 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class Control : MonoBehaviour
+{
+    MovementController ply;
+
+    PadUp pA;
+    PadHit p4A;
+
+    bool doit = true;
+
+    private void Start()
+    {
+        ply = GameObject.Find("Player1").GetComponent<MovementController>();
+        pA = GameObject.Find("UP_TAP").GetComponent<PadUp>();
+        p4A = GameObject.Find("SWING_TAP").GetComponent<PadHit>();
+    }
+
+    void do1()
+    {
+        transform.localScale = new Vector3(0, 0, 0);
+        doit = false;
+    }
+
+    void do2()
+    {
+        transform.localScale = new Vector3(1, 1, 1);
+        doit = true;
+    }
+
+    /// <summary>
+    /// doit tracks which state was last applied, so the scale changes only on the transition
+    /// between alive and dead.
+    /// </summary>
+    private void Update()
+    {
+        // Input flags are cleared every frame while dead, so a pad press cannot restart walking or
+        // swinging.
+        if (ply.Alive == false) // 사망하면
+        {
+            pA.walk = false;
+            p4A.hit = false;
+            ply.controller = false;
+        }
+        if (!ply.Alive && doit)
+        {
+            do1();
+            pA.walk = false;
+            p4A.hit = false;
+        }
+        else if (ply.Alive && !doit)
+        {
+            do2();
+            // Control is handed back only on the dead-to-alive transition.
+            ply.controller = true;
+        }
+    }
+}

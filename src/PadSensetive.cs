@@ -1,0 +1,219 @@
+using System;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// On-screen joystick. It snaps the finger marker to the touch, picks the nearest of eight joint
+/// markers, turns the player to match, and dashes when the marker passes the dash point.
+/// </summary>
+public class PadSensetive : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IEventSystemHandler
+{
+    private PadUp up1;
+    private MovementController ply;
+    private Transform pointer;
+    private Vector2 pointerposition;
+    private CharacterController ctrl;
+    private float ay;
+    private float a;
+    private float b;
+    private Transform j1;
+    private Transform j2;
+    private Transform j3;
+    private Transform j4;
+    private Transform j5;
+    private Transform j6;
+    private Transform j7;
+    private Transform j8;
+    private Transform di1;
+    private Transform di2;
+    private Transform di3;
+    private Transform di4;
+    private Transform di5;
+    private Transform di6;
+    private Transform di7;
+    private Transform di8;
+    private Transform stock;
+    private Transform dash;
+    public bool doit;
+    public bool das;
+    private int t;
+    private float up;
+    private float down;
+    private float left;
+    private float leftup;
+    private float leftdown;
+    private float right;
+    private float rightup;
+    private float rightdown;
+    private string closest;
+
+    private void Awake()
+    {
+        this.up1 = GameObject.Find("UP_TAP").GetComponent<PadUp>();
+        this.ply = GameObject.Find("Player1").GetComponent<MovementController>();
+        this.pointer = GameObject.Find("FINGER_POINT").transform;
+        this.ctrl = this.ply.GetComponent<CharacterController>();
+        this.j1 = GameObject.Find("JOINT_UP").transform;
+        this.j2 = GameObject.Find("JOINT_DOWN").transform;
+        this.j3 = GameObject.Find("JOINT_LEFT").transform;
+        this.j4 = GameObject.Find("JOINT_LEFTUP").transform;
+        this.j5 = GameObject.Find("JOINT_LEFTDOWN").transform;
+        this.j6 = GameObject.Find("JOINT_RIGHT").transform;
+        this.j7 = GameObject.Find("JOINT_RIGHTUP").transform;
+        this.j8 = GameObject.Find("JOINT_RIGHTDOWN").transform;
+        this.di1 = GameObject.Find("u_dir").transform;
+        this.di2 = GameObject.Find("d_dir").transform;
+        this.di3 = GameObject.Find("l_dir").transform;
+        this.di4 = GameObject.Find("r_dir").transform;
+        this.di5 = GameObject.Find("ru_dir").transform;
+        this.di6 = GameObject.Find("rd_dir").transform;
+        this.di7 = GameObject.Find("ld_dir").transform;
+        this.di8 = GameObject.Find("lu_dir").transform;
+        this.stock = GameObject.Find("WALKPAD").transform;
+        this.dash = GameObject.Find("DASH_POINT").transform;
+    }
+
+    /// <summary>
+    /// Touch count is sampled here. Update reads the last touch (index t - 1), on the assumption
+    /// that the newest finger is the one on this pad.
+    /// </summary>
+    public void OnPointerDown(PointerEventData dataa)
+    {
+        this.doit = true;
+        this.pointer.transform.localScale = new Vector3(1f, 1f, 1f);
+        if (this.ply.Action)
+        {
+            this.dash.localScale = new Vector3(1f, 1f, 1f);
+        }
+        if (this.ply.Immun)
+        {
+            this.ply.Immun = false;
+        }
+        this.t = 0;
+        // This just makes t equal to Input.touchCount.
+        for (int i = 0; i < Input.touchCount; i++)
+        {
+            this.t++;
+        }
+    }
+
+    /// <summary>
+    /// Resets every flag and the marker, so the next press starts from the pad's resting position.
+    /// </summary>
+    public void OnPointerUp(PointerEventData dataa2)
+    {
+        this.doit = false;
+        this.up1.walk = false;
+        this.pointer.transform.localScale = new Vector3(0f, 0f, 0f);
+        this.dash.localScale = new Vector3(0f, 0f, 0f);
+        this.das = false;
+        this.pointer.transform.position = this.stock.position;
+        this.t = 0;
+    }
+
+    private void Update()
+    {
+        if (this.doit)
+        {
+            // This is the distance in screen pixels from the finger to the pad centre. Within 250
+            // px the marker follows the finger exactly. Beyond that it only drifts with mouse-axis
+            // deltas, which keeps it near the pad.
+            float num = Vector2.Distance(Input.GetTouch(this.t - 1).position, this.transform.position);
+            this.pointerposition = Input.GetTouch(this.t - 1).position;
+            if (num < 250f)
+            {
+                this.pointer.transform.position = this.pointerposition;
+            }
+            else if (num > 250f)
+            {
+                this.a = Input.GetAxis("Mouse X");
+                this.ay = Input.GetAxis("Mouse Y");
+                this.pointer.transform.Translate(this.a, this.ay, 0f);
+            }
+            // Dash distance is measured from the marker, not the raw touch, so it stays bounded
+            // even when the finger strays.
+            float num2 = Vector2.Distance(this.dash.position, this.pointer.position);
+            // Past a 40 px dead zone, walking is enabled and the distance from the marker to each
+            // joint is refreshed. Between 40 and 50 px the player walks without turning.
+            if (num > 40f)
+            {
+                this.up = Vector2.Distance(this.j1.position, this.pointer.position);
+                this.down = Vector2.Distance(this.j2.position, this.pointer.position);
+                this.left = Vector2.Distance(this.j3.position, this.pointer.position);
+                this.leftup = Vector2.Distance(this.j4.position, this.pointer.position);
+                this.leftdown = Vector2.Distance(this.j5.position, this.pointer.position);
+                this.right = Vector2.Distance(this.j6.position, this.pointer.position);
+                this.rightup = Vector2.Distance(this.j7.position, this.pointer.position);
+                this.rightdown = Vector2.Distance(this.j8.position, this.pointer.position);
+                this.up1.walk = true;
+            }
+            // The branch whose joint is strictly nearest decides the facing. On an exact tie no
+            // branch matches, and the old rotation is kept.
+            if (num > 50f)
+            {
+                if (this.up < this.down && this.up < this.left && this.up < this.right && this.up < this.leftup && this.up < this.rightup && this.up < this.leftdown && this.up < this.rightdown)
+                {
+                    this.ctrl.transform.rotation = this.di1.rotation;
+                    // Dashing happens only when facing up, when the marker is closer to the dash
+                    // point than to the up joint, and only while no wall is flagged. The speed is
+                    // passive_skills[1] * 1.5 + 5, so skill 2 gives 8 units per second.
+                    if (num2 < this.up && this.ply.Action && !this.up1.wall)
+                    {
+                        this.ctrl.transform.Translate(0f, 0f, ((float)this.ply.passive_skills[1] * 1.5f + 5f) * Time.deltaTime);
+                        this.das = true;
+                    }
+                    else
+                    {
+                        this.das = false;
+                    }
+                }
+                else if (this.down < this.up && this.down < this.left && this.down < this.right && this.down < this.leftup && this.down < this.rightup && this.down < this.leftdown && this.down < this.rightdown)
+                {
+                    this.ctrl.transform.rotation = this.di2.rotation;
+                }
+                else if (this.left < this.up && this.left < this.down && this.left < this.right && this.left < this.leftup && this.left < this.rightup && this.left < this.leftdown && this.left < this.rightdown)
+                {
+                    this.ctrl.transform.rotation = this.di3.rotation;
+                }
+                else if (this.right < this.up && this.right < this.down && this.left > this.right && this.right < this.leftup && this.right < this.rightup && this.right < this.leftdown && this.right < this.rightdown)
+                {
+                    this.ctrl.transform.rotation = this.di4.rotation;
+                }
+                else if (this.rightup < this.up && this.rightup < this.down && this.rightup < this.left && this.rightup < this.leftup && this.rightup < this.right && this.rightup < this.leftdown && this.right < this.rightdown)
+                {
+                    this.ctrl.transform.rotation = this.di5.rotation;
+                    this.das = false;
+                }
+                else if (this.rightdown < this.up && this.rightdown < this.down && this.rightdown < this.left && this.rightdown < this.leftup && this.rightdown < this.right && this.rightdown < this.leftdown && this.rightdown < this.rightup)
+                {
+                    this.ctrl.transform.rotation = this.di6.rotation;
+                }
+                else if (this.leftdown < this.up && this.leftdown < this.down && this.leftdown < this.left && this.leftdown < this.leftup && this.leftdown < this.right && this.leftdown < this.rightdown && this.leftdown < this.rightup)
+                {
+                    this.ctrl.transform.rotation = this.di7.rotation;
+                }
+                else if (this.leftup < this.up && this.leftup < this.down && this.leftup < this.left && this.leftup < this.leftdown && this.leftup < this.right && this.leftup < this.rightdown && this.leftup < this.rightup)
+                {
+                    this.ctrl.transform.rotation = this.di8.rotation;
+                    this.das = false;
+                }
+                // A wall flagged by PadUp cancels the walk for this frame after the turn is
+                // applied.
+                if (this.up1.wall)
+                {
+                    this.up1.walk = false;
+                }
+            }
+        }
+        else
+        {
+            this.t = 0;
+        }
+        // A dead player drops the joystick press even while the finger is still down.
+        if (!this.ply.Alive)
+        {
+            this.doit = false;
+            this.t = 0;
+        }
+    }
+}

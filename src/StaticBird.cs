@@ -1,0 +1,109 @@
+using UnityEngine;
+
+/// <summary>
+/// Flies a loop target1 to target2 to target3 to target4 and back to target1 at 2 units per second.
+/// </summary>
+public class StaticBird : MonoBehaviour {
+
+    Animation i;
+    Transform target;
+    string to = "target1";
+
+
+
+    // Use this for initialization
+    void Start () {
+
+        i = gameObject.GetComponent<Animation>();
+        target = GameObject.Find(to).transform;
+
+    }
+
+
+
+    // Update is called once per frame
+    void Update () {
+        i.Play("pigeonf");
+
+
+        if (to == "target1")
+        {
+            // Distance is taken before the target is re-found, so it is measured to the previous
+            // target.
+            float dist = Vector3.Distance(target.transform.position, transform.position);
+            target = GameObject.Find(to).transform;
+
+
+            transform.LookAt(target);
+            transform.position += transform.forward * 2 * Time.deltaTime;
+
+            // Switching 'to' here lets the next block run in the same frame, so a waypoint change
+            // takes effect immediately.
+            if (dist < 1)
+            {
+                to = "target2";
+            }
+
+
+        }
+
+
+
+        if (to == "target2")
+        {
+            float dist = Vector3.Distance(target.transform.position, transform.position);
+            target = GameObject.Find(to).transform;
+
+
+            transform.LookAt(target);
+            transform.position += transform.forward * 2 * Time.deltaTime;
+
+            if (dist < 1)
+            {
+                to = "target3";
+            }
+
+
+        }
+
+
+        if (to == "target3")
+        {
+            float dist = Vector3.Distance(target.transform.position, transform.position);
+            target = GameObject.Find(to).transform;
+
+
+            transform.LookAt(target);
+            transform.position += transform.forward * 2 * Time.deltaTime;
+
+            if (dist < 1)
+            {
+                to = "target4";
+            }
+
+
+        }
+
+
+        if (to == "target4")
+        {
+            float dist = Vector3.Distance(target.transform.position, transform.position);
+            target = GameObject.Find(to).transform;
+
+
+            transform.LookAt(target);
+            transform.position += transform.forward * 2 * Time.deltaTime;
+
+            if (dist < 1)
+            {
+                // Closes the loop back to the first waypoint.
+                to = "target1";
+            }
+
+
+        }
+
+
+
+    }
+}
