@@ -1,0 +1,40 @@
+using System.IO;
+using Example;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Drives the example's host as a user would, for the tests.</summary>
+static class Play
+{
+    /// <summary>Starts on the menu, with the save folder in a new temporary folder.</summary>
+    public static void Menu()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName());
+        Application.persistentDataPath = folder;
+        Host.Start();
+    }
+
+    public static void Do(params string[] commands)
+    {
+        foreach (string c in commands) Host.Do(c);
+    }
+
+    /// <summary>From the menu through character selection into the village, sc.</summary>
+    public static MovementController NewGame(string name = "Arin")
+    {
+        Menu();
+        Do("wait 3.1", "up TAP", "click NEW_GAME", "wait 2.2", "type Filed " + name, "click DONE", "wait 1.2");
+        return Player;
+    }
+
+    public static MovementController Player { get { return Find<MovementController>("Player1"); } }
+
+    public static T Find<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
+
+    public static Vector3 Scale(string name) { return GameObject.Find(name).transform.localScale; }
+
+    public static string Text(string name) { return Find<UnityEngine.UI.Text>(name).text; }
+
+    /// <summary>No script threw since the start.</summary>
+    public static void NoErrors() { Assert.Equal(0, Engine.ErrorCount); }
+}
