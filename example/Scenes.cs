@@ -217,6 +217,7 @@ namespace Example
             PadUp up = Make("UP_TAP", control).AddComponent<PadUp>();
             up.stepp = Clip("sound_step");
             up.drink = Clip("sound_drink");
+            Make("UP_PAD", control).AddComponent<PadController>();
             Press("CAST_POTIONHP", control);
             Press("CAST_POTIONPP", control);
             Label("POTIONHP_COUNT", control, "3");

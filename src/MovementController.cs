@@ -318,6 +318,7 @@ public class MovementController : MonoBehaviour {
 			// so a curse alone can never empty the power bar.
 			for(int i = 0; i < effect_time; i++){
 				yield return new WaitForSeconds (1.0f);
+				if (!under_effect) break;
 				if (Pp > (effect_damage / 2)) {
 					Pp = Pp - (effect_damage / 2);
 				} else {
@@ -335,6 +336,7 @@ public class MovementController : MonoBehaviour {
 			// 1. Poison alone therefore never kills and never calls Died.
 			for(int i = 0; i < effect_time; i++){
 				yield return new WaitForSeconds (1.0f);
+				if (!under_effect) break;
 				if (Hp > (effect_damage / 4)) {
 					Hp = Hp - (effect_damage / 4);
 				} else {

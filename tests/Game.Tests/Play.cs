@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using Example;
 using UnityEngine;
@@ -9,7 +10,12 @@ static class Play
     /// <summary>Starts on the menu, with the save folder in a new temporary folder.</summary>
     public static void Menu()
     {
-        string folder = Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName());
+        Menu(Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName()));
+    }
+
+    /// <summary>Starts on the menu with the save folder given.</summary>
+    public static void Menu(string folder)
+    {
         Application.persistentDataPath = folder;
         Host.Start();
     }
@@ -34,6 +40,23 @@ static class Play
     public static Vector3 Scale(string name) { return GameObject.Find(name).transform.localScale; }
 
     public static string Text(string name) { return Find<UnityEngine.UI.Text>(name).text; }
+
+    public static Vector3 Position(string name) { return GameObject.Find(name).transform.position; }
+
+    /// <summary>A finger held on the named screen object's point.</summary>
+    public static void TouchAt(string name)
+    {
+        Vector3 p = Position(name);
+        Host.Do(string.Format(CultureInfo.InvariantCulture, "touch {0} {1}", p.x, p.y));
+    }
+
+    public static void SameAngle(float expected, float actual)
+    {
+        float d = (actual - expected) % 360f;
+        if (d > 180f) d -= 360f;
+        if (d < -180f) d += 360f;
+        Assert.InRange(d, -0.01f, 0.01f);
+    }
 
     /// <summary>No script threw since the start.</summary>
     public static void NoErrors() { Assert.Equal(0, Engine.ErrorCount); }
