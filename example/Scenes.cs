@@ -428,6 +428,11 @@ namespace Example
             {
                 Make("SpawnPoint_" + Labels[i], null, 10f * (i - 4) - 70f, 0f, -80f);
             }
+            GameObject wall = Make("wall_pass", null, 15f, 0f, -5f);
+            wall.AddComponent<Additional_Effects>().effect = -1;
+            SphereCollider w = wall.AddComponent<SphereCollider>();
+            w.isTrigger = true;
+            w.radius = 2f;
             if (name == "sc") Village();
             if (name == "tutorial") Tutorial();
             if (name == "zc2") Make("zelkot_root", null, 0f, 0f, 10f).AddComponent<Additional_Effects>().effect = 1;
@@ -478,12 +483,6 @@ namespace Example
             Make("sign_level", null, 5f, 0f, -15f).AddComponent<Additional_Effects>().effect = 2;
             Make("sign_quest", null, -5f, 0f, -15f).AddComponent<Additional_Effects>().effect = 22;
             Make("image_quest", null, 0f, 0f, -15f, hidden: true).AddComponent<Additional_Effects>().effect = 103;
-            GameObject wall = Make("wall_pass", null, 15f, 0f, -5f);
-            wall.AddComponent<Additional_Effects>().effect = -1;
-            SphereCollider w = wall.AddComponent<SphereCollider>();
-            w.isTrigger = true;
-            w.radius = 2f;
-
             for (int i = 0; i < 2; i++)
             {
                 GameObject grass = Make("grass_" + i, null, -15f + 30f * i, 0f, 15f);

@@ -58,6 +58,13 @@ static class Play
         Assert.InRange(d, -0.01f, 0.01f);
     }
 
+    /// <summary>Runs frames of 1/60 s until the condition holds, for at most the seconds given.</summary>
+    public static void Until(System.Func<bool> done, float seconds = 5f)
+    {
+        for (float t = 0f; t < seconds && !done(); t += 1f / 60f) Engine.Step(1f / 60f);
+        Assert.True(done());
+    }
+
     /// <summary>No script threw since the start.</summary>
     public static void NoErrors() { Assert.Equal(0, Engine.ErrorCount); }
 }
