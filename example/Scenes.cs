@@ -454,7 +454,7 @@ namespace Example
             Person("man_blacksmith", 10f, 10f, 1, 2);
             Person("woman_healer", -10f, 10f, 3, 18);
             Person("man_mayor", 0f, 20f, 0, 100);
-            Person("man_village_1", 20f, -10f, 0, -1).travel = true;
+            Person("man_village_1", 25f, -10f, 0, -1).travel = true;
             Make("man_village_1_t1", null, 20f, 0f, -10f);
             Make("man_village_1_t2", null, 30f, 0f, -10f);
             Make("questitem_2", null, -20f, 0f, -20f);

@@ -114,6 +114,7 @@ public class SlotData : MonoBehaviour {
             CurrentImage.sprite = i.EquippedAccessory.sprite;
             i.EquippedAccessory.sprite = temp;
         }
+        currency = CurrentImage.sprite.name;
         // Inventory.Check is run after the sprite swap so it sees the new gear.
         i.Check();
         i.selected = false;

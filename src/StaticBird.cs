@@ -28,10 +28,8 @@ public class StaticBird : MonoBehaviour {
 
         if (to == "target1")
         {
-            // Distance is taken before the target is re-found, so it is measured to the previous
-            // target.
-            float dist = Vector3.Distance(target.transform.position, transform.position);
             target = GameObject.Find(to).transform;
+            float dist = Vector3.Distance(target.transform.position, transform.position);
 
 
             transform.LookAt(target);
@@ -51,8 +49,8 @@ public class StaticBird : MonoBehaviour {
 
         if (to == "target2")
         {
-            float dist = Vector3.Distance(target.transform.position, transform.position);
             target = GameObject.Find(to).transform;
+            float dist = Vector3.Distance(target.transform.position, transform.position);
 
 
             transform.LookAt(target);
@@ -69,8 +67,8 @@ public class StaticBird : MonoBehaviour {
 
         if (to == "target3")
         {
-            float dist = Vector3.Distance(target.transform.position, transform.position);
             target = GameObject.Find(to).transform;
+            float dist = Vector3.Distance(target.transform.position, transform.position);
 
 
             transform.LookAt(target);
@@ -87,8 +85,8 @@ public class StaticBird : MonoBehaviour {
 
         if (to == "target4")
         {
-            float dist = Vector3.Distance(target.transform.position, transform.position);
             target = GameObject.Find(to).transform;
+            float dist = Vector3.Distance(target.transform.position, transform.position);
 
 
             transform.LookAt(target);
