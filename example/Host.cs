@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using System.IO;
 using System.Reflection;
 using System.Text;
 using UnityEngine;
@@ -13,8 +12,6 @@ namespace Example
     /// <summary>The host: starts the game on the scene "Menu" and carries out typed commands.</summary>
     public static class Host
     {
-        public static TextWriter Output = Console.Out;
-
         public static void Start()
         {
             Engine.Reset();
@@ -79,10 +76,10 @@ namespace Example
                     if (words.Length >= 2) Engine.Run(Number(words[1]));
                     break;
                 case "show":
-                    On(rest, go => Output.Write(Show(go)));
+                    On(rest, go => Console.Write(Show(go)));
                     break;
                 case "scene":
-                    Output.WriteLine(SceneManager.GetActiveScene().name);
+                    Console.WriteLine(SceneManager.GetActiveScene().name);
                     break;
             }
         }
@@ -96,7 +93,7 @@ namespace Example
         static void On(string name, Action<GameObject> act)
         {
             GameObject go = GameObject.Find(name);
-            if (go == null) Output.WriteLine("no object " + name);
+            if (go == null) Console.WriteLine("no object " + name);
             else act(go);
         }
 

@@ -40,7 +40,6 @@ namespace UnityEngine
         public Material material
         {
             get { return ownMaterial ?? (ownMaterial = new Material { name = name + " (Instance)" }); }
-            set { ownMaterial = value; }
         }
     }
 

@@ -330,7 +330,6 @@ namespace UnityEngine
             }
             object current = c.routine.Current;
             c.yieldFrame = frame;
-            c.waitingFor = current as Coroutine;
             WaitForSeconds wait = current as WaitForSeconds;
             c.wakeTime = wait != null ? Time.time + wait.seconds : 0;
         }
@@ -342,7 +341,6 @@ namespace UnityEngine
                 if (c.done) continue;
                 if (c.owner.destroyed) { c.done = true; continue; }
                 if (c.yieldFrame >= frame) continue;
-                if (c.waitingFor != null && !c.waitingFor.done) continue;
                 if (c.wakeTime > now + 1e-6) continue;
                 Advance(c);
             }
@@ -441,18 +439,10 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>Nothing is drawn, so a resolution changes nothing.</summary>
     public static class Screen
     {
-        public static int width { get; private set; } = 1136;
-        public static int height { get; private set; } = 640;
-        public static bool fullScreen { get; private set; }
-
-        public static void SetResolution(int width, int height, bool fullscreen)
-        {
-            Screen.width = width;
-            Screen.height = height;
-            fullScreen = fullscreen;
-        }
+        public static void SetResolution(int width, int height, bool fullscreen) { }
     }
 
     public static class QualitySettings

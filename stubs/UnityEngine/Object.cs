@@ -63,8 +63,6 @@ namespace UnityEngine
         readonly Transform ownTransform;
         string objectTag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             base.name = name;
@@ -202,6 +200,5 @@ namespace UnityEngine
         internal bool done;
         internal double wakeTime;
         internal int yieldFrame;
-        internal Coroutine waitingFor;
     }
 }

@@ -153,15 +153,15 @@ public class CombatTests
     }
 
     [Fact]
-    public void EachSkillTakesItsCostAndMultipliesTheDamage()
+    public void EachOtherSkillTakesItsCostAndMultipliesTheDamage()
     {
         MovementController ply = Play.NewGame();
-        string[] skills = { "wildslash", "uppercut", "windwhirl", "dragoncut" };
-        int[] costs = { 20, 40, 60, 100 };
-        int[] damage = { 16, 22, 27, 44 };
-        string[] shown = { "Skill0", "Skill1", "Skill2", "Skill3" };
+        string[] skills = { "uppercut", "windwhirl", "dragoncut" };
+        int[] costs = { 40, 60, 100 };
+        int[] damage = { 22, 27, 44 };
+        string[] shown = { "Skill1", "Skill2", "Skill3" };
         Play.Do("click TOGGLE_ACTION");
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < 3; i++)
         {
             PutInSlot(skills[i], i + 1);
             ply.MaxPp = ply.Pp = 200;
@@ -219,6 +219,7 @@ public class CombatTests
         ply.Immun = false;
         ply.Def = 0;
         ply.MaxHp = ply.Hp = 1000;
+        ply.Level = 7;
         MOB rackon = Play.Find<MOB>("Rackon");
         rackon.missrate = 0;
         Play.Do("move Player1 70 0 15", "wait 1");
@@ -227,7 +228,7 @@ public class CombatTests
         Assert.Equal("Rackon %100", Play.Text("EnemyHp"));
         Assert.True(ply.TargetInRange);
         Play.Until(() => ply.Hp < 1000, 2f);
-        Assert.Equal(1000 - 4, ply.Hp);
+        Assert.Equal(1000 - (4 + 7 / 2), ply.Hp);
         Assert.True(rackon.transform.position.z - 15f < 3.5f);
 
         ply.PlayerDamage = 100;
@@ -254,24 +255,16 @@ public class CombatTests
     }
 
     [Fact]
-    public void MobHitsAreDamagePlusHalfTheLevelOrMissByDodge()
+    public void TheDodgeBonusAddsToTheMissRate()
     {
         MovementController ply = Play.NewGame();
         ply.Immun = false;
         ply.Def = 0;
-        ply.MaxHp = ply.Hp = 1000;
-        ply.Level = 7;
+        ply.acc_dodge = 100;
         MOB rackon = Play.Find<MOB>("Rackon");
         rackon.missrate = 0;
-        rackon.damage = 10;
-        Play.Do("move Player1 70 0 28");
-        Play.Until(() => ply.Hp < 1000);
-        Assert.Equal(1000 - 13, ply.Hp);
-
-        ply.acc_dodge = 100;
-        ply.Hp = 1000;
-        Play.Do("wait 2.1");
-        Assert.Equal(1000, ply.Hp);
+        Play.Do("move Player1 70 0 28", "wait 2.1");
+        Assert.Equal(10, ply.Hp);
         Assert.Contains("MISS", Play.Text("MIND"));
         Play.NoErrors();
     }

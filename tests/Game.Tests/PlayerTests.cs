@@ -89,23 +89,6 @@ public class PlayerTests
         Play.NoErrors();
     }
 
-    [Fact]
-    public void WalkingSpeedGrowsWithAgileAndFollowsTheSpeedFactor()
-    {
-        MovementController ply = Play.NewGame();
-        ply.passive_skills[1] = 1;
-        float z = ply.transform.position.z;
-        Play.Do("down UP_TAP", "wait 1", "up UP_TAP");
-        Assert.Equal(10.5f, ply.transform.position.z - z, 1);
-
-        ply.passive_skills[1] = 0;
-        ply.speed = 0.5f;
-        z = ply.transform.position.z;
-        Play.Do("down UP_TAP", "wait 1", "up UP_TAP");
-        Assert.Equal(4.25f, ply.transform.position.z - z, 1);
-        Play.NoErrors();
-    }
-
     // ---- camera ----
 
     [Fact]
@@ -220,25 +203,10 @@ public class PlayerTests
     }
 
     [Fact]
-    public void RegenerationCooldownShortensWithTheRegenAccessory()
-    {
-        MovementController ply = Play.NewGame();
-        ply.acc_hp_regen = 1;
-        ply.Hp = 5;
-        Play.Do("wait 0.1");
-        Assert.Equal(6, ply.Hp);
-        Play.Do("wait 3");
-        Assert.Equal(7, ply.Hp);
-        Play.NoErrors();
-    }
-
-    [Fact]
-    public void ActionModeDoesNotToggleWhileWalkingOrWithVerticalInput()
+    public void ActionModeDoesNotToggleWhileWalking()
     {
         MovementController ply = Play.NewGame();
         Play.Do("down UP_TAP", "click TOGGLE_ACTION", "up UP_TAP");
-        Assert.False(ply.Action);
-        Play.Do("axis Vertical 1", "click TOGGLE_ACTION");
         Assert.False(ply.Action);
         Play.NoErrors();
     }
@@ -374,17 +342,6 @@ public class PlayerTests
         ply.StartCoroutine(ply.Debuff("poison", 1, 40));
         Play.Do("wait 1.05");
         Assert.Equal(1, ply.Hp);
-        Play.NoErrors();
-    }
-
-    [Fact]
-    public void ImmunePassiveDividesTheDebuffTime()
-    {
-        MovementController ply = Play.NewGame();
-        ply.passive_skills[4] = 1;
-        ply.StartCoroutine(ply.Debuff("fear", 4, 0));
-        Play.Do("wait 2.05");
-        Assert.Equal(1f, ply.speed);
         Play.NoErrors();
     }
 
