@@ -39,16 +39,16 @@ namespace Example
             switch (words[0])
             {
                 case "click":
-                    On(rest, go => { foreach (Button b in go.GetComponents<Button>()) b.onClick.Invoke(); });
+                    Press(rest, go => { foreach (Button b in go.GetComponents<Button>()) b.onClick.Invoke(); });
                     break;
                 case "down":
-                    On(rest, go => { foreach (IPointerDownHandler h in go.GetComponents<IPointerDownHandler>()) Engine.Guard(() => h.OnPointerDown(new PointerEventData())); });
+                    Press(rest, go => { foreach (IPointerDownHandler h in go.GetComponents<IPointerDownHandler>()) Engine.Guard(() => h.OnPointerDown(new PointerEventData())); });
                     break;
                 case "up":
-                    On(rest, go => { foreach (IPointerUpHandler h in go.GetComponents<IPointerUpHandler>()) Engine.Guard(() => h.OnPointerUp(new PointerEventData())); });
+                    Press(rest, go => { foreach (IPointerUpHandler h in go.GetComponents<IPointerUpHandler>()) Engine.Guard(() => h.OnPointerUp(new PointerEventData())); });
                     break;
                 case "mouse":
-                    On(rest, go => Engine.SendMessage(go, "OnMouseDown"));
+                    Press(rest, go => Engine.SendMessage(go, "OnMouseDown"));
                     break;
                 case "key":
                     KeyCode key;
@@ -95,6 +95,23 @@ namespace Example
             GameObject go = GameObject.Find(name);
             if (go == null) Console.WriteLine("no object " + name);
             else act(go);
+        }
+
+        /// <summary>A player can't touch what isn't shown: a hidden object (its own scale or a parent's is zero) is not pressed.</summary>
+        static void Press(string name, Action<GameObject> act)
+        {
+            On(name, go =>
+            {
+                for (Transform t = go.transform; t != null; t = t.parent)
+                {
+                    if (t.localScale == Vector3.zero)
+                    {
+                        Console.WriteLine("hidden " + name);
+                        return;
+                    }
+                }
+                act(go);
+            });
         }
 
         /// <summary>

@@ -55,6 +55,7 @@ public class Treasure : MonoBehaviour {
         else if(ply.chest_list[ply.code_chest] == 1)
         {
             opn.transform.localScale = new Vector3(0, 0, 0);
+            z = false;
         }
         else if(dist > 16 && z == true)
         {

@@ -15,11 +15,16 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction call) { calls.Add(call); }
         public void RemoveAllListeners() { calls.Clear(); }
 
-        /// <summary>Calls a copy of the list, since a listener may change the listeners while it runs.</summary>
+        /// <summary>
+        /// Calls a copy of the list, since a listener may change the listeners while it runs, and
+        /// skips a listener whose target is a destroyed object, as the engine does.
+        /// </summary>
         public void Invoke()
         {
             foreach (UnityAction call in calls.ToArray())
             {
+                Object target = call.Target as Object;
+                if (!ReferenceEquals(target, null) && target == null) continue;
                 try { call(); }
                 catch (Exception e) { Engine.Report(e); }
             }

@@ -98,7 +98,7 @@ public class CombatTests
     public void LockedAndPassiveSkillsNeverGoInASlot()
     {
         MovementController ply = Play.NewGame();
-        Play.Do("click SKILL_TAP", "click SKILL_1", "click SKILL_PIERCE", "wait 0.05");
+        Play.Do("click BAG", "click SKILL_TAP", "click SKILL_1", "click SKILL_PIERCE", "wait 0.05");
         Assert.Equal("Locked", Play.Text("SKILL_STATE"));
         Assert.Equal("classicpanel", Play.Find<Image>("SKILL_1").sprite.name);
         Assert.False(ply.skl.activated);
@@ -119,7 +119,7 @@ public class CombatTests
         MovementController ply = BesideRackon(out MOB rackon);
         Animator body = Play.Find<Animator>("CHARACTER");
         ply.skl.unlockskill("WILDSLASH");
-        Play.Do("click SKILL_1", "click SKILL_WILDSLASH", "click TOGGLE_ACTION");
+        Play.Do("click BAG", "click SKILL_TAP", "click SKILL_1", "click SKILL_WILDSLASH", "click SKILL_EXIT", "click TOGGLE_ACTION");
         ply.MaxPp = ply.Pp = 100;
         Play.Do("click CAST_1", "wait 0.05");
         Assert.Equal("Charge", body.state);

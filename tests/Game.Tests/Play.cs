@@ -50,6 +50,13 @@ static class Play
         Host.Do(string.Format(CultureInfo.InvariantCulture, "touch {0} {1}", p.x, p.y));
     }
 
+    /// <summary>Holds the joystick on the named joint (UP, LEFT, RIGHTUP, ...) for the seconds given: the player turns that way and walks.</summary>
+    public static void Walk(string joint, float seconds)
+    {
+        TouchAt("JOINT_" + joint);
+        Do("down SENSETIVE_PAD", "wait " + seconds.ToString(CultureInfo.InvariantCulture), "up SENSETIVE_PAD", "touch");
+    }
+
     public static void SameAngle(float expected, float actual)
     {
         float d = (actual - expected) % 360f;

@@ -227,9 +227,6 @@ public class PlayerTests
         Assert.Equal(Vector3.zero, Play.Scale("CONTROL_Panel"));
         Assert.Equal("DEAD", Play.Text("HP_TEXT"));
         Assert.False(ply.controller);
-        Play.Do("down UP_TAP", "wait 0.2");
-        Assert.False(Play.Find<PadUp>("UP_TAP").walk);
-        Play.Do("up UP_TAP");
 
         Play.Do("click REVIVE", "wait 0.1");
         Assert.Equal("in0", SceneManager.GetActiveScene().name);
@@ -431,7 +428,7 @@ public class PlayerTests
         ply.skl.unlockskill("WILDSLASH");
         Play.Find<Image>("SKILL_1").sprite = Play.Find<Image>("CAST_1").sprite = Resources.Load<Sprite>("skill_wildslash");
         Play.Find<QuestManager>("QUEST").dia_side.text = "find the bar";
-        Play.Do("click GRAPH_LOW", "move Player1 3 0 8", "click GAME_SAVE");
+        Play.Do("up SETTINGS", "click GAME_TUNE", "click GRAPH_LOW", "click TUNE_DONE", "move Player1 3 0 8", "up SETTINGS", "up SETTINGS", "click GAME_SAVE");
         Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "pinfo.dat")));
         Assert.Equal("GAME SAVED", Play.Text("TEMPWARN_Text"));
 
@@ -442,9 +439,10 @@ public class PlayerTests
         ply.chest_list[1] = 0;
         ply.passive_skills[2] = 0;
         ply.upp.addhp_potion(9);
-        Play.Do("click ITEM_SLOT_0", "click SELL_ITEM", "click GRAPH_NORM", "move Player1 -12 0 -2");
+        Play.Do("click GAME_TUNE", "click GRAPH_NORM", "click TUNE_DONE", "move Player1 -12 0 -2");
+        Play.Do("click BAG", "click ITEM_SLOT_0", "click DESTROY", "click YES_DESTROY", "click BAG");
         GameObject.Find("FocusPoint").transform.localEulerAngles = Vector3.zero;
-        Play.Do("click GAME_LOAD", "wait 1.5");
+        Play.Do("up SETTINGS", "up SETTINGS", "click GAME_LOAD", "wait 1.5");
         Assert.Equal("sc", SceneManager.GetActiveScene().name);
         Assert.Equal(new Vector3(3f, 0f, 8f), ply.transform.position);
         Saved(ply, cam);
@@ -493,7 +491,7 @@ public class PlayerTests
         Assert.Equal("Menu", SceneManager.GetActiveScene().name);
 
         MovementController ply = Play.NewGame();
-        Play.Do("move Player1 3 0 8", "click GAME_LOAD", "wait 1.5");
+        Play.Do("move Player1 3 0 8", "up SETTINGS", "click GAME_LOAD", "wait 1.5");
         Assert.Equal(new Vector3(3f, 0f, 8f), ply.transform.position);
         Assert.Equal(Vector3.zero, Play.Scale("LOADING_SCREEN"));
 
@@ -549,7 +547,7 @@ public class PlayerTests
         Assert.Equal(Vector3.zero, Play.Scale("TUNE_MENU2"));
         Assert.Equal(Vector3.zero, Play.Scale("TUNE_Panel"));
 
-        Play.Do("move Player1 20 0 -20", "up SETTINGS", "click GAME_TELE");
+        Play.Do("move Player1 20 0 -20", "up SETTINGS", "up SETTINGS", "click GAME_TELE");
         Assert.Equal(Vector3.one, Play.Scale("LOADING_SCREEN"));
         Play.Do("wait 0.2");
         Assert.Equal(Play.Position("SpawnPoint"), ply.transform.position);
@@ -566,7 +564,7 @@ public class PlayerTests
         tune.grap = 1;
         tune.dis = 1;
         tune.det = 1;
-        Play.Do("click GAME_TELE");
+        Play.Do("up SETTINGS", "click GAME_TELE");
         tune.load();
         Assert.Equal(2, QualitySettings.masterTextureLimit);
         Assert.Equal(50f, Play.Find<Camera>("DynamicCAM").farClipPlane);

@@ -102,7 +102,7 @@ public class WorldTests
         Assert.Equal("UIMask", Play.Find<SlotData>("ITEM_SLOT_3").currency);
         Assert.Equal("UIMask", Sprite("ITEM_SLOT_3"));
 
-        Play.Do("click ITEM_SLOT_0", "wait 0.05", "click SELL_ITEM");
+        Play.Do("move Player1 10 0 8", "wait 0.1", "click TALK", "click NPC_JOB", "click ITEM_SLOT_0", "wait 0.05", "click SELL_ITEM");
         Assert.Equal(500, ply.gold);
         Assert.Equal("UIMask", Play.Find<SlotData>("ITEM_SLOT_2").currency);
         Play.Do("click SORT");
@@ -344,7 +344,7 @@ public class WorldTests
     {
         MovementController ply = Play.NewGame();
         ply.questmain = 14;
-        Play.Do("click GAME_TELE", "wait 0.6", "move Player1 20 0 19", "wait 0.1");
+        Play.Do("up SETTINGS", "click GAME_TELE", "wait 0.6", "move Player1 20 0 19", "wait 0.1");
         Assert.Equal(15, ply.questmain);
         Assert.Equal("questitem_main_14", Sprite("HQI_SLOT"));
         Assert.Equal("GOT QUEST ITEM", Play.Text("TEMPWARN_Text"));
@@ -354,39 +354,55 @@ public class WorldTests
     // ---- chests ----
 
     [Fact]
-    public void AChestOpensOnceAndStaysOpenAfterASaveAndLoad()
+    public void ChestsOpenOneAfterAnotherWithTheButtonEachShows()
     {
         MovementController ply = Play.NewGame();
-        Play.Do("move Player1 -30 0 28", "wait 0.1");
+        Play.Walk("RIGHTUP", 4.16f);
+        Assert.Equal(Vector3.one, Play.Scale("OPEN_CST"));
+        Play.Do("click OPEN_CST");
+        Assert.Equal("armor_KnightPlate", Play.Find<SlotData>("ITEM_SLOT_0").currency);
+        Assert.Equal(0, ply.gold);
+
+        Play.Walk("LEFT", 7.06f);
+        Play.Do("wait 1");
         Assert.Equal(Vector3.one, Play.Scale("OPEN_CST"));
         Play.Do("click OPEN_CST", "wait 0.05");
         Assert.Equal(500, ply.gold);
         Assert.Equal(1, ply.chest_list[1]);
         Assert.Equal("+500 G", Play.Text("TEMPWARN_Text"));
         Assert.Equal("Chest_Unlock", Play.Find<Animation>("chest_1").playing);
-        Assert.Null(Play.Find<Animation>("chest_0").playing);
-        Assert.Equal(Vector3.zero, Play.Scale("OPEN_CST"));
+        Assert.Null(Play.Find<Animation>("chest_2").playing);
         Play.Do("wait 1");
         Assert.Equal(Vector3.zero, Play.Scale("OPEN_CST"));
 
-        Play.Do("click GAME_SAVE", "click GAME_LOAD", "wait 1.5");
-        Assert.Equal(1, ply.chest_list[1]);
-        Assert.Equal("Chest_Unlock", Play.Find<Animation>("chest_1").playing);
-        Assert.Equal(Vector3.zero, Play.Scale("OPEN_CST"));
-        Play.NoErrors();
-    }
-
-    [Fact]
-    public void ChestsGiveTheirItemOrFillBothPotions()
-    {
-        MovementController ply = Play.NewGame();
-        Play.Do("move Player1 30 0 28", "wait 0.1", "click OPEN_CST");
-        Assert.Equal("armor_KnightPlate", Play.Find<SlotData>("ITEM_SLOT_0").currency);
-        Assert.Equal(0, ply.gold);
-        Play.Do("move Player1 30 0 -28", "wait 0.1", "click OPEN_CST");
+        Play.Walk("RIGHTDOWN", 9.98f);
+        Play.Do("click OPEN_CST");
         Assert.Equal(9, ply.hp_pot);
         Assert.Equal(9, ply.pp_pot);
         Assert.Equal("FILLED POTS", Play.Text("TEMPWARN_Text"));
+        Play.NoErrors();
+    }
+
+    /// <summary>From the spawn point to chest_1.</summary>
+    static void WalkToChest1() { Play.Walk("UP", 2.94f); Play.Walk("LEFT", 4.12f); }
+
+    [Fact]
+    public void AChestOpenedAgainAfterALoadPaysOnceAndStaysOpenAfterTheNextLoad()
+    {
+        MovementController ply = Play.NewGame();
+        Play.Do("up SETTINGS", "click GAME_SAVE");
+        WalkToChest1();
+        Play.Do("click OPEN_CST", "click GAME_LOAD", "wait 1.5");
+        Assert.Equal(0, ply.gold);
+        Assert.Equal(0, ply.chest_list[1]);
+        WalkToChest1();
+        Play.Do("click OPEN_CST");
+        Assert.Equal(500, ply.gold);
+
+        Play.Do("up SETTINGS", "up SETTINGS", "click GAME_SAVE", "click GAME_LOAD", "wait 1.5");
+        Assert.Equal(1, ply.chest_list[1]);
+        Assert.Equal("Chest_Unlock", Play.Find<Animation>("chest_1").playing);
+        Assert.Equal(Vector3.zero, Play.Scale("OPEN_CST"));
         Play.NoErrors();
     }
 
