@@ -92,7 +92,7 @@ public class PlayerTests
     // ---- camera ----
 
     [Fact]
-    public void CameraPadTurnsTheFocusWhileHeldAndAHeavyHitShakesTheCamera()
+    public void CameraPadTurnsTheFocusWhileHeldTheCameraFollowsTheWalkAndAHeavyHitShakesIt()
     {
         MovementController ply = Play.NewGame();
         Transform focus = GameObject.Find("FocusPoint").transform;
@@ -101,6 +101,13 @@ public class PlayerTests
         Play.Do("up CAMPAD", "wait 0.5");
         Play.SameAngle(90f, focus.localEulerAngles.y);
         Assert.Equal(Vector3.zero, Play.Scale("CAMROTPAD"));
+
+        Vector3 start = ply.transform.position, view = Play.Position("DynamicCAM");
+        Play.Do("down UP_TAP", "wait 1", "up UP_TAP");
+        Vector3 walked = ply.transform.position - start;
+        Assert.True(walked.z > 8f);
+        Assert.Equal(ply.transform.position + new Vector3(0f, 1.5f, 0f), focus.position);
+        Assert.Equal(view + walked, Play.Position("DynamicCAM"));
 
         Transform cam = GameObject.Find("DynamicCAM").transform;
         Vector3 rest = cam.localPosition;
