@@ -434,6 +434,7 @@ namespace Example
             w.isTrigger = true;
             w.radius = 2f;
             if (name == "sc") Village();
+            if (name == "Mt0") Mountain();
             if (name == "tutorial") Tutorial();
             if (name == "zc2") Make("zelkot_root", null, 0f, 0f, 10f).AddComponent<Additional_Effects>().effect = 1;
         }
@@ -460,6 +461,9 @@ namespace Example
             Make("questitem_2", null, -20f, 0f, -20f);
             Make("questitem_main_14", null, 20f, 0f, 20f);
             Make("Mt0", null, -25f, 0f, 0f).AddComponent<Teleporter>().post = "NORTH";
+            Make("tutorial", null, 0f, 0f, -25f).AddComponent<Teleporter>().post = "DEFAULT";
+            // Okami, who gives quest 8 and teaches Wild Slash: NPC names him man_gmaster.
+            Person("man_gmaster", -20f, 20f, 0, 8);
 
             Chest("chest_0", 30f, 30f, 0, "armor_KnightPlate", 0, 0);
             Chest("chest_1", -30f, 30f, 1, "0", 500, 0);
@@ -470,7 +474,9 @@ namespace Example
             group.Count = 1;
             group.code1 = 2;
             group.code2 = 1;
-            Mob(Make("Gobrin_slot", group.transform).transform, "Gobrin", -70f, 30f).enabled = false;
+            MOB gobrin = Mob(Make("Gobrin_slot", group.transform).transform, "Gobrin", -70f, 30f);
+            gobrin.enabled = false;
+            gobrin.effect = "poison";
 
             Transform bird = Make("bird", null, 0f, 10f, 0f).transform;
             Clips(bird.gameObject, "pigeonf");
@@ -481,14 +487,21 @@ namespace Example
             Make("target4", null, -10f, 10f, 10f);
 
             Make("sign_level", null, 5f, 0f, -15f).AddComponent<Additional_Effects>().effect = 2;
-            Make("sign_quest", null, -5f, 0f, -15f).AddComponent<Additional_Effects>().effect = 22;
-            Make("image_quest", null, 0f, 0f, -15f, hidden: true).AddComponent<Additional_Effects>().effect = 103;
+            Make("sign_quest", null, -5f, 0f, -15f).AddComponent<Additional_Effects>().effect = 77;
+            Make("image_quest", null, 0f, 0f, -15f, hidden: true).AddComponent<Additional_Effects>().effect = 102;
             for (int i = 0; i < 2; i++)
             {
                 GameObject grass = Make("grass_" + i, null, -15f + 30f * i, 0f, 15f);
                 grass.tag = "detail";
                 grass.AddComponent<MeshRenderer>();
             }
+        }
+
+        static void Mountain()
+        {
+            Make("questitem_8", null, 20f, 0f, 20f);
+            Person("grimoire_master", 10f, 30f, 0, 1);
+            Mob(Make("Grayblade_group", null).transform, "Grayblade", -30f, 30f).effect = "curse";
         }
 
         static void Chest(string name, float x, float z, int code, string item, int gold, int potion)

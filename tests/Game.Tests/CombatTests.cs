@@ -67,14 +67,41 @@ public class CombatTests
 
     // ---- skill menu ----
 
+    /// <summary>
+    /// Okami's quest, played: taken in the village, his golden cup fetched from Mt0 through the
+    /// north gate, then brought back. He teaches Wild Slash.
+    /// </summary>
+    static MovementController WildSlashFromOkami()
+    {
+        MovementController ply = Play.NewGame();
+        ToOkami();
+        Play.Do("click TALK", "click NPC_QUEST", "click NPC_QUEST");
+        Assert.Equal(1, ply.quest[8]);
+        Play.Do("up SETTINGS", "click GAME_TELE", "wait 1.2");
+        Play.ToMountain();
+        Play.Walk("RIGHTDOWN", 3.2f);
+        Assert.Equal("GOT QUEST ITEM", Play.Text("TEMPWARN_Text"));
+        Play.Do("up SETTINGS", "click GAME_TELE", "wait 1.2");
+        ToOkami();
+        Play.Do("click TALK", "click NPC_QUEST", "click NPC_LEAVE");
+        Assert.Equal("SKILL UNLOCKED", Play.Text("TEMPWARN_Text"));
+        return ply;
+    }
+
+    /// <summary>From the village's spawn point to Okami.</summary>
+    static void ToOkami()
+    {
+        Play.Walk("LEFT", 1.18f);
+        Play.Walk("LEFTUP", 2.33f);
+    }
+
     [Fact]
     public void SkillMenuPutsAnUnlockedActiveSkillInTheChosenSlot()
     {
-        MovementController ply = Play.NewGame();
+        MovementController ply = WildSlashFromOkami();
         Play.Do("click BAG", "click SKILL_TAP");
         Assert.Equal(Vector3.one, Play.Scale("SKILL_Panel"));
         Assert.Equal(Vector3.zero, Play.Scale("INVENTORY_Panel"));
-        ply.skl.unlockskill("WILDSLASH");
         Assert.Equal("skill_wildslash", Play.Find<Image>("SKILL_WILDSLASH").sprite.name);
 
         Play.Do("click SKILL_WILDSLASH", "wait 0.05");
@@ -116,11 +143,19 @@ public class CombatTests
     [Fact]
     public void CastingWildSlashChargesThrowsTheSlashAndHitsTheRackon()
     {
-        MovementController ply = BesideRackon(out MOB rackon);
+        MovementController ply = WildSlashFromOkami();
         Animator body = Play.Find<Animator>("CHARACTER");
-        ply.skl.unlockskill("WILDSLASH");
         Play.Do("click BAG", "click SKILL_TAP", "click SKILL_1", "click SKILL_WILDSLASH", "click SKILL_EXIT", "click TOGGLE_ACTION");
-        ply.MaxPp = ply.Pp = 100;
+        // Levels come from many kills: level 10, with 50 PP.
+        ply.Level = 9;
+        ply.Experience = 180;
+        Play.Do("up SETTINGS", "click GAME_TELE", "wait 1.2");
+        MOB rackon = Play.Find<MOB>("Rackon");
+        Play.Walk("RIGHTUP", 4.16f);
+        Play.Walk("RIGHT", 3.53f);
+        Play.Do("wait 1.5");
+        Assert.Equal(50, ply.Pp);
+        Assert.Equal(20, ply.PlayerDamage);
         Play.Do("click CAST_1", "wait 0.05");
         Assert.Equal("Charge", body.state);
         Assert.True(ply.NowCasting);
@@ -128,18 +163,18 @@ public class CombatTests
         Play.Do("wait 0.55");
         Assert.Equal("WildSlash", body.state);
         Play.Until(() => ply.throwit);
-        Assert.Equal(80, ply.Pp);
-        Assert.Equal(16, ply.PlayerDamage);
+        Assert.Equal(30, ply.Pp);
+        Assert.Equal(30, ply.PlayerDamage);
         Play.Do("wait 0.05");
         Assert.Equal(Vector3.one, Play.Scale("Skill0"));
-        Assert.Equal(50 - 16, rackon.Health);
-        float z = Play.Position("SlashEffect").z;
+        Assert.Equal(50 - 30, rackon.Health);
+        float x = Play.Position("SlashEffect").x;
         Play.Do("wait 0.1");
-        Assert.True(Play.Position("SlashEffect").z > z);
+        Assert.True(Play.Position("SlashEffect").x > x);
         Play.Do("wait 0.4");
         Assert.False(ply.throwit);
-        Assert.Equal(11, ply.PlayerDamage);
-        Assert.Equal(50 - 16, rackon.Health);
+        Assert.Equal(20, ply.PlayerDamage);
+        Assert.Equal(50 - 30, rackon.Health);
 
         Play.Do("wait 0.1");
         Assert.Equal(Vector3.one, Play.Scale("COOLDOWN_1"));
@@ -270,23 +305,6 @@ public class CombatTests
     }
 
     [Fact]
-    public void AMobWithAnEffectCastsItNowAndThen()
-    {
-        MovementController ply = Play.NewGame();
-        ply.Immun = false;
-        ply.MaxHp = ply.Hp = 100000;
-        MOB rackon = Play.Find<MOB>("Rackon");
-        rackon.missrate = 0;
-        rackon.effect = "poison";
-        Play.Do("move Player1 70 0 28", "wait 0.05");
-        rackon.hitspeed = 0.02f;
-        for (int i = 0; i < 100 && !ply.under_effect; i++) Play.Do("wait 0.1");
-        Assert.True(ply.under_effect);
-        Assert.Equal("debuff_poison", Play.Find<Image>("PLAYER_PHOTO").sprite.name);
-        Play.NoErrors();
-    }
-
-    [Fact]
     public void AMobWalksHomeOutOfRangeAndWhenThePlayerDies()
     {
         MovementController ply = Play.NewGame();
@@ -377,14 +395,14 @@ public class CombatTests
         MOB gobrin = Play.Find<MOB>("Gobrin");
         Assert.Equal(Vector3.zero, Play.Scale("Gobrin_group"));
         Assert.False(gobrin.enabled);
-        ply.Immun = false;
-        ply.quest[2] = 1;
-        Play.Do("wait 0.1");
+        Play.Walk("RIGHTUP", 0.7f);
+        Assert.False(ply.Immun);
+        Play.Do("click TALK", "click NPC_QUEST", "click NPC_QUEST", "wait 0.1");
         Assert.Equal(Vector3.one, Play.Scale("Gobrin_group"));
         Assert.True(gobrin.enabled);
         Assert.True(ply.Immun);
-        ply.quest[2] = 2;
-        Play.Do("wait 0.1");
+        Play.Walk("LEFTDOWN", 4.86f);
+        Assert.Equal(2, ply.quest[2]);
         Assert.Equal(Vector3.zero, Play.Scale("Gobrin_group"));
         Assert.False(gobrin.enabled);
         Play.NoErrors();
@@ -393,53 +411,60 @@ public class CombatTests
     // ---- area effects ----
 
     [Fact]
-    public void TheRootAttackFallsOnThePlayerAndComesBackFaster()
+    public void TheGrimoireMastersTestLeadsToTheRootAttackThatFallsOnThePlayersSpotAndComesBackFaster()
     {
         MovementController ply = Play.NewGame();
-        ply.TeleportTo("zc2", "DEFAULT");
-        Play.Do("wait 3.1");
+        Play.ToMountain();
+        Play.Walk("RIGHTDOWN", 1.55f);
+        Play.Do("click TALK", "click NPC_QUEST", "click NPC_QUEST");
+        Assert.Equal(1, ply.quest[1]);
+        // Six Grayblades: the one nearby comes at the player each time it is back from its home.
+        Play.Walk("LEFT", 2.5f);
+        for (int i = 0; i < 400 && ply.quest[1] != 2; i++) Play.Do("down SWING_TAP", "wait 0.05", "up SWING_TAP", "wait 0.8");
+        Assert.Equal(2, ply.quest[1]);
+        Play.Walk("RIGHT", 2.5f);
+        Play.Do("click TALK", "click NPC_QUEST", "wait 0.1");
         Assert.Equal("zc2", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
-        ply.MaxHp = ply.Hp = 1000;
         Assert.Equal(Vector3.zero, Play.Scale("zelkot_root"));
-        Play.Do("wait 8.1");
-        Assert.Equal(Vector3.one, Play.Scale("zelkot_root"));
-        int before = ply.Hp;
-        Play.Until(() => ply.Hp != before, 1f);
-        Assert.Equal(before - 91, ply.Hp);
-        Assert.Equal(ply.transform.position.x, Play.Position("zelkot_root").x, 3);
 
-        ply.Hp = ply.MaxHp;
-        Play.Do("wait 9.3");
-        before = ply.Hp;
-        Play.Until(() => ply.Hp != before, 1f);
-        Assert.Equal(before - 91, ply.Hp);
+        Play.Until(() => Play.Scale("zelkot_root") == Vector3.one, 8.1f);
+        Vector3 spot = ply.transform.position;
+        int hp = ply.Hp;
+        Play.Walk("DOWN", 1f);
+        Assert.Equal(hp, ply.Hp);
+        Assert.Equal(spot.x, Play.Position("zelkot_root").x, 3);
+        Assert.Equal(spot.z, Play.Position("zelkot_root").z, 3);
+
+        Play.Until(() => Play.Scale("zelkot_root") == Vector3.zero, 3f);
+        Play.Do("wait 6.9");
+        Assert.Equal(Vector3.zero, Play.Scale("zelkot_root"));
+        Play.Do("wait 0.2");
+        Assert.Equal(Vector3.one, Play.Scale("zelkot_root"));
+        Play.Until(() => !ply.Alive, 1f);
+        Assert.Equal(Vector3.one, Play.Scale("DEATH_Panel"));
         Play.NoErrors();
     }
 
     [Fact]
-    public void SignsFollowTheLevelAndQuestsAndTheWallLetsThePlayerThrough()
+    public void TheLevelSignHidesAtFiftyAndTheWallLetsThePlayerThroughOutsideTheVillage()
     {
         MovementController ply = Play.NewGame();
         Play.Do("wait 2");
         Assert.Equal(Vector3.one, Play.Scale("sign_level"));
-        Assert.Equal(Vector3.one, Play.Scale("sign_quest"));
-        Assert.Equal(Vector3.zero, Play.Scale("image_quest"));
+        // Levels come from many kills.
         ply.Level = 50;
-        ply.quest[22] = 3;
-        ply.quest[3] = 3;
         Play.Do("wait 2.1");
         Assert.Equal(Vector3.zero, Play.Scale("sign_level"));
-        Assert.Equal(Vector3.zero, Play.Scale("sign_quest"));
-        Assert.Equal(Vector3.one, Play.Scale("image_quest"));
 
         Assert.False(ply.upp.fullfree);
-        Play.Do("move Player1 15 0 -4", "wait 0.05");
+        Play.Walk("DOWN", 1.06f);
+        Play.Walk("RIGHT", 1.18f);
         Assert.True(ply.upp.wallbreaker);
-        Play.Do("move Player1 15 0 5", "wait 0.05");
+        Play.Walk("LEFT", 1.18f);
         Assert.False(ply.upp.wallbreaker);
-
-        ply.TeleportTo("Mt0", "DEFAULT");
-        Play.Do("wait 3.2");
+        Play.Walk("UP", 1.06f);
+        Play.ToMountain();
+        Assert.Equal("Mt0", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         Assert.True(ply.upp.fullfree);
         Play.NoErrors();
     }

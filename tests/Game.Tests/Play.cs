@@ -57,6 +57,14 @@ static class Play
         Do("down SENSETIVE_PAD", "wait " + seconds.ToString(CultureInfo.InvariantCulture), "up SENSETIVE_PAD", "touch");
     }
 
+    /// <summary>From the village's spawn point through the north gate (its panel's yes) to Mt0.</summary>
+    public static void ToMountain()
+    {
+        Walk("DOWN", 0.59f);
+        Walk("LEFT", 3.29f);
+        Do("wait 0.1", "click DYES", "wait 1.5");
+    }
+
     public static void SameAngle(float expected, float actual)
     {
         float d = (actual - expected) % 360f;

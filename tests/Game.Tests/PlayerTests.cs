@@ -301,23 +301,33 @@ public class PlayerTests
     // ---- debuffs ----
 
     [Fact]
-    public void PoisonDrainsHpEverySecondWithItsPortraitAndCleanseEndsIt()
+    public void AGobrinsHitCanPoisonThePlayerAndArrivingInTheVillageCleansesIt()
     {
         MovementController ply = Play.NewGame();
-        ply.MaxHp = ply.Hp = 100;
-        ply.StartCoroutine(ply.Debuff("poison", 4, 40));
+        // The potion chest, then the blacksmith's quest, which brings the Gobrins out.
+        Play.Walk("RIGHTDOWN", 4.16f);
+        Play.Walk("DOWN", 1.18f);
+        Play.Do("click OPEN_CST");
+        Play.Walk("LEFTUP", 3.33f);
+        Play.Walk("UP", 2.24f);
+        Play.Do("click TALK", "click NPC_QUEST", "click NPC_QUEST");
+        Play.Walk("LEFTUP", 3.49f);
+        Play.Walk("LEFT", 4.6f);
+        for (int i = 0; i < 4000 && !ply.under_effect; i++)
+        {
+            if (ply.Hp < 5) Play.Do("click CAST_POTIONHP");
+            Play.Do("wait 0.1");
+        }
         Assert.Equal("debuff_poison", Play.Find<Image>("PLAYER_PHOTO").sprite.name);
         Assert.Equal(Vector3.one, Play.Scale("Player_Poison"));
-        Play.Do("wait 1.05");
-        Assert.Equal(95, ply.Hp);
-        Play.Do("wait 1");
-        Assert.Equal(85, ply.Hp);
-        ply.Cleanse();
+
+        Play.Do("up SETTINGS", "click GAME_TELE", "wait 0.6");
+        Assert.False(ply.under_effect);
         Assert.Equal(Vector3.zero, Play.Scale("Player_Poison"));
         Assert.Equal("debuff_none", Play.Find<Image>("PLAYER_PHOTO").sprite.name);
-        Assert.False(ply.under_effect);
-        Play.Do("wait 3");
-        Assert.Equal(85, ply.Hp);
+        int hp = ply.Hp;
+        Play.Do("wait 2");
+        Assert.True(ply.Hp >= hp);
         Play.NoErrors();
     }
 

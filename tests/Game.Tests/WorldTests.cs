@@ -189,6 +189,8 @@ public class WorldTests
     public void TheBlacksmithGivesAQuestAndTakesItBackForItsReward()
     {
         MovementController ply = Play.NewGame();
+        Assert.Equal(Vector3.one, Play.Scale("sign_quest"));
+        Assert.Equal(Vector3.zero, Play.Scale("image_quest"));
         Play.Do("move Player1 10 0 8", "wait 0.1");
         Assert.Equal(new Vector3(5f, 5f, 5f), Play.Scale("man_blacksmith_prompt"));
         Assert.Equal(Vector3.one, Play.Scale("TALK"));
@@ -224,6 +226,9 @@ public class WorldTests
         Assert.Equal("UIMask", Sprite("SQI_SLOT"));
         Play.Do("click NPC_LEAVE");
         Assert.Equal(Vector3.zero, Play.Scale("NPC_Panel"));
+        Play.Do("wait 2.1");
+        Assert.Equal(Vector3.zero, Play.Scale("sign_quest"));
+        Assert.Equal(Vector3.one, Play.Scale("image_quest"));
 
         Play.Do("move Player1 10 0 4", "wait 0.1");
         Assert.Equal(Vector3.zero, Play.Scale("man_blacksmith_prompt"));
@@ -483,8 +488,9 @@ public class WorldTests
         Assert.Equal(Vector3.zero, Play.Scale("MAP_LIST"));
         Assert.Equal(Vector3.zero, Play.Scale("MAP_EISYA"));
 
-        ply.TeleportTo("Mt0", "DEFAULT");
-        Play.Do("wait 3.2", "click MAP", "wait 0.05");
+        Play.Do("up SETTINGS", "click GAME_TELE", "wait 1.2");
+        Play.ToMountain();
+        Play.Do("click MAP", "wait 0.05");
         Assert.Equal(Vector3.one, Play.Scale("MAP_LIST"));
         Assert.Equal(Vector3.zero, Play.Scale("MAP_EISYA"));
         Play.NoErrors();
@@ -493,13 +499,21 @@ public class WorldTests
     // ---- tutorial ----
 
     [Fact]
-    public void TutorialShowsTheBlockedSignBobsTheArrowAndSkipsToTheVillage()
+    public void TheTutorialGateLeadsToTheTutorialWhichShowsTheBlockedSignBobsTheArrowAndSkipsToTheVillage()
     {
         MovementController ply = Play.NewGame();
-        ply.TeleportTo("tutorial", "DEFAULT");
-        Play.Do("wait 3.6");
+        WalkToChest1();
+        Play.Do("click OPEN_CST");
+        Assert.Equal(500, ply.gold);
+        Play.Walk("RIGHTDOWN", 4.99f);
+        Play.Walk("DOWN", 2.71f);
+        Assert.Equal(Vector3.one, Play.Scale("TELEPORT_Panel"));
+        Play.Do("click DYES", "wait 1.5");
+        Assert.Equal("tutorial", SceneManager.GetActiveScene().name);
         Assert.Equal(Vector3.zero, Play.Scale("blocked"));
-        Play.Do("move Player1 0 0 17", "wait 0.05");
+        Play.Walk("LEFT", 0.59f);
+        Play.Walk("UP", 1.41f);
+        Play.Do("wait 0.05");
         Assert.Equal(new Vector3(20f, 20f, 20f), Play.Scale("blocked"));
         Transform arrow = GameObject.Find("Target_Arrow").transform;
         Vector3 toCamera = Play.Position("DynamicCAM") - arrow.position;
@@ -510,7 +524,6 @@ public class WorldTests
         Play.Do("wait 0.02");
         Assert.Equal(2f, System.Math.Abs(arrow.position.y - y), 3);
 
-        ply.gold = 300;
         Play.Do("click SkipTutorial");
         Assert.Equal(0, ply.gold);
         Assert.Equal(Vector3.one, Play.Scale("LOADING_SCREEN"));
