@@ -75,6 +75,7 @@ public class PadSettingsOn : MonoBehaviour, IPointerUpHandler, IEventSystemHandl
         GameObject.Find("SETTING_MENU").transform.localScale = new Vector3(0f, 0f, 0f);
         this.setting = false;
         GameObject.Find("LOADING_SCREEN").transform.localScale = new Vector3(1f, 1f, 1f);
+        GameObject.Find("Player1").GetComponent<MovementController>().Immun = true;
         SceneManager.LoadScene("sc");
     }
 }

@@ -245,9 +245,7 @@ public class Skillset : MonoBehaviour {
         if (ply.Action)
         {
             skillcode = Cast1.GetComponent<Image>().sprite.name;
-            // cast records which button fired so the cooldown coroutine can find COOLDOWN_<n>; it
-            // is read only after a one second wait, so pressing another cast button within that
-            // second makes the overlay appear on the wrong slot.
+            // cast records which button fired so the cooldown coroutine can find COOLDOWN_<n>.
             cast = 1;
             MagicFilter();
         }
@@ -325,8 +323,9 @@ public class Skillset : MonoBehaviour {
     /// </summary>
     IEnumerator cooldown(float sec)
     {
+        int slot = cast;
         yield return new WaitForSeconds(1.0f);
-        cc = GameObject.Find("COOLDOWN_" + cast);
+        cc = GameObject.Find("COOLDOWN_" + slot);
         ci = cc.GetComponent<Image>();
         // The countdown label must be the first child of the COOLDOWN_ object.
         ct = cc.transform.GetChild(0).GetComponent<Text>();
@@ -348,8 +347,9 @@ public class Skillset : MonoBehaviour {
 
     IEnumerator cooldown2(float sec)
     {
+        int slot = cast;
         yield return new WaitForSeconds(1.0f);
-        cc2 = GameObject.Find("COOLDOWN_" + cast);
+        cc2 = GameObject.Find("COOLDOWN_" + slot);
         ci2 = cc2.GetComponent<Image>();
         ct2 = cc2.transform.GetChild(0).GetComponent<Text>();
         cc2.transform.localScale = new Vector3(1, 1, 1);
@@ -370,8 +370,9 @@ public class Skillset : MonoBehaviour {
 
     IEnumerator cooldown3(float sec)
     {
+        int slot = cast;
         yield return new WaitForSeconds(1.0f);
-        cc3 = GameObject.Find("COOLDOWN_" + cast);
+        cc3 = GameObject.Find("COOLDOWN_" + slot);
         ci3 = cc3.GetComponent<Image>();
         ct3 = cc3.transform.GetChild(0).GetComponent<Text>();
         cc3.transform.localScale = new Vector3(1, 1, 1);
@@ -392,8 +393,9 @@ public class Skillset : MonoBehaviour {
 
     IEnumerator cooldown4(float sec)
     {
+        int slot = cast;
         yield return new WaitForSeconds(1.0f);
-        cc4 = GameObject.Find("COOLDOWN_" + cast);
+        cc4 = GameObject.Find("COOLDOWN_" + slot);
         ci4 = cc4.GetComponent<Image>();
         ct4 = cc4.transform.GetChild(0).GetComponent<Text>();
         cc4.transform.localScale = new Vector3(1, 1, 1);

@@ -72,6 +72,7 @@ public class Tutorial : MonoBehaviour {
         GameObject.Find("SkipTutorial").transform.localScale = new Vector3(0, 0, 0);
         // Gold is reset to zero before the main scene loads.
         ply.gold = 0;
+        ply.Immun = true;
         SceneManager.LoadScene("sc", LoadSceneMode.Single);
     }
 

@@ -160,7 +160,7 @@ public class CombatTests
         Assert.Equal("Charge", body.state);
         Assert.True(ply.NowCasting);
         Assert.Equal(Vector3.one, Play.Scale("UIBLOCK"));
-        Play.Do("wait 0.55");
+        Play.Do("wait 0.55", "click CAST_2");
         Assert.Equal("WildSlash", body.state);
         Play.Until(() => ply.throwit);
         Assert.Equal(30, ply.Pp);
@@ -179,6 +179,7 @@ public class CombatTests
         Play.Do("wait 0.1");
         Assert.Equal(Vector3.one, Play.Scale("COOLDOWN_1"));
         Assert.Equal("5", Play.Text("COOLDOWN_TEXT_1"));
+        Assert.Equal(Vector3.zero, Play.Scale("COOLDOWN_2"));
         Play.Do("wait 1");
         Assert.Equal("4", Play.Text("COOLDOWN_TEXT_1"));
         Assert.Equal(0.8f, Play.Find<Image>("COOLDOWN_1").fillAmount, 3);

@@ -312,7 +312,7 @@ public class PlayerTests
         Play.Walk("UP", 2.24f);
         Play.Do("click TALK", "click NPC_QUEST", "click NPC_QUEST");
         Play.Walk("LEFTUP", 3.49f);
-        Play.Walk("LEFT", 4.6f);
+        Play.Walk("LEFT", 6.95f);
         for (int i = 0; i < 4000 && !ply.under_effect; i++)
         {
             if (ply.Hp < 5) Play.Do("click CAST_POTIONHP");
@@ -321,7 +321,10 @@ public class PlayerTests
         Assert.Equal("debuff_poison", Play.Find<Image>("PLAYER_PHOTO").sprite.name);
         Assert.Equal(Vector3.one, Play.Scale("Player_Poison"));
 
-        Play.Do("up SETTINGS", "click GAME_TELE", "wait 0.6");
+        // From beside the Gobrin's home: the reloaded Gobrin must not strike at the player's old spot before he is placed.
+        Play.Do("up SETTINGS", "click GAME_TELE", "wait 0.016666668", "wait 0.016666668");
+        Assert.NotEqual("MOBATTACK", Play.Find<Animation>("Gobrin_body").playing);
+        Play.Do("wait 0.6");
         Assert.False(ply.under_effect);
         Assert.Equal(Vector3.zero, Play.Scale("Player_Poison"));
         Assert.Equal("debuff_none", Play.Find<Image>("PLAYER_PHOTO").sprite.name);
@@ -564,12 +567,15 @@ public class PlayerTests
         Assert.Equal(Vector3.zero, Play.Scale("TUNE_MENU2"));
         Assert.Equal(Vector3.zero, Play.Scale("TUNE_Panel"));
 
-        Play.Do("move Player1 20 0 -20", "up SETTINGS", "up SETTINGS", "click GAME_TELE");
+        // The village's first frame runs without a physics step: the mobs must not measure the player before he is placed.
+        Play.Walk("UP", 0.3f);
+        Play.Do("wait 0.006", "up SETTINGS", "up SETTINGS", "click GAME_TELE");
         Assert.Equal(Vector3.one, Play.Scale("LOADING_SCREEN"));
         Play.Do("wait 0.2");
         Assert.Equal(Play.Position("SpawnPoint"), ply.transform.position);
         Assert.Equal(Vector3.zero, Play.Scale("LOADING_SCREEN"));
         Assert.True(Play.Find<Renderer>("grass_0").enabled);
+        Assert.NotEqual("MOBATTACK", Play.Find<Animation>("Rackon_body").playing);
         Play.NoErrors();
     }
 

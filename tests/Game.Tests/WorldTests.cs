@@ -527,8 +527,9 @@ public class WorldTests
         Play.Do("click SkipTutorial");
         Assert.Equal(0, ply.gold);
         Assert.Equal(Vector3.one, Play.Scale("LOADING_SCREEN"));
-        Play.Do("wait 0.1");
+        Play.Do("wait 0.01", "wait 0.05");
         Assert.Equal("sc", SceneManager.GetActiveScene().name);
+        Assert.NotEqual("MOBATTACK", Play.Find<Animation>("Rackon_body").playing);
         Play.NoErrors();
     }
 
