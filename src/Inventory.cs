@@ -136,7 +136,9 @@ public class Inventory : MonoBehaviour
         DisableRenderers();
         // Gear is identified by the sprite name in the equipment slot, so these strings must match
         // the sprite asset names exactly. The ifs are independent, and if no weapon name matches,
-        // WeaponTier and AdditionalDamage keep whatever values they had before.
+        // WeaponTier and AdditionalDamage stay at 0.
+        ply.WeaponTier = 0;
+        ply.AdditionalDamage = 0;
         if (EquippedSword.sprite.name == "weapon_AngelCutter")
         {
             ply.WeaponTier = 3;
@@ -224,7 +226,8 @@ public class Inventory : MonoBehaviour
 
 
         
-        // If no armor name matches, ply.Def is not assigned here and keeps its previous value.
+        // If no armor name matches, ply.Def stays at 0.
+        ply.Def = 0;
         if (EquippedArmor.sprite.name == "armor_ZenislayerPlate")
         {
             ply.Def = 30;
@@ -286,8 +289,8 @@ public class Inventory : MonoBehaviour
             Armor.enabled = true;
         }
         // Accessories form an else-if chain, so at most one applies. Each branch sets all five
-        // acc_ fields, so switching necklaces drops the old bonuses. The final else only clears
-        // the label, so the acc_ fields keep their last values.
+        // acc_ fields, so switching necklaces drops the old bonuses. The final else clears the
+        // label and the acc_ fields.
         if (EquippedAccessory.sprite.name == "acc_BronzeNecklace")
         {
             ply.acc_dodge = 5;
@@ -346,6 +349,11 @@ public class Inventory : MonoBehaviour
         }
         else
         {
+            ply.acc_dodge = 0;
+            ply.acc_hp = 0;
+            ply.acc_pp = 0;
+            ply.acc_hp_regen = 0;
+            ply.acc_pp_regen = 0;
             ACC.text = null;
         }
         // The passive bonus is added after SetStats runs, at 5 Def per point in passive_skills[2].
@@ -405,9 +413,9 @@ public class Inventory : MonoBehaviour
     }
     /// <summary>
     /// A currency of "UIMask" marks an empty slot. The og flag makes only the first empty slot of
-    /// the 16 receive the item.
+    /// the 16 receive the item, and is returned: false when the bag was full.
     /// </summary>
-    public void DropItem(string itemcode)
+    public bool DropItem(string itemcode)
     {
         bool og = false;
         var getthatimage = Resources.Load<Sprite>(itemcode);
@@ -431,6 +439,7 @@ public class Inventory : MonoBehaviour
             StartCoroutine(Slot.ETCTEXT("Inventory is Full !"));
             ply.warn("BAG IS FULL");
         }
+        return og;
     }
     /// <summary>
     /// This packs items toward the front. For each empty slot i, every later filled slot j is
@@ -561,9 +570,11 @@ public class Inventory : MonoBehaviour
             // NPC item's sprite. Anything cheaper is treated as one health potion.
             if (sprice1 >= 1000)
             {
-                DropItem(GameObject.Find("NPCITEM_1").GetComponent<Image>().sprite.name);
-                // Gold is deducted after DropItem returns.
-                ply.gold -= sprice1;
+                // Gold is deducted only when DropItem found the item a slot.
+                if (DropItem(GameObject.Find("NPCITEM_1").GetComponent<Image>().sprite.name))
+                {
+                    ply.gold -= sprice1;
+                }
 
             }
             else
@@ -590,8 +601,10 @@ public class Inventory : MonoBehaviour
             // Same rule as buyitem1, except that cheaper items give one prayer potion.
             if (sprice2 >= 1000)
             {
-                DropItem(GameObject.Find("NPCITEM_2").GetComponent<Image>().sprite.name);
-                ply.gold -= sprice2;
+                if (DropItem(GameObject.Find("NPCITEM_2").GetComponent<Image>().sprite.name))
+                {
+                    ply.gold -= sprice2;
+                }
 
             }
             else

@@ -35,8 +35,6 @@ public class Locked_Elements : MonoBehaviour
 		Tune tune = GameObject.Find ("TUNE_Panel").GetComponent<Tune> ();
 		QuestManager quest = GameObject.Find ("QUEST").GetComponent<QuestManager> ();
 		BinaryFormatter formatter = new BinaryFormatter();
-		// File.Create truncates any earlier save, so only one slot exists.
-		FileStream stream = File.Create(Application.persistentDataPath + "/pinfo.dat");
 		PlayerInfo data = new PlayerInfo ();
 		data.graphics=tune.grap;
 		data.distance=tune.dis;
@@ -105,9 +103,14 @@ public class Locked_Elements : MonoBehaviour
 		data.obj_side = quest.questicon_side.sprite.name.ToString();
 		data.hp_pot = mov.hp_pot;
 		data.pp_pot = mov.pp_pot;
-		// If Serialize throws, the stream is left open and the file may be half written.
-		formatter.Serialize (stream, data);
-		stream.Close ();
+		// File.Create truncates any earlier save, so only one slot exists. It is opened only once
+		// the data is gathered, and closed even if Serialize throws.
+		FileStream stream = File.Create(Application.persistentDataPath + "/pinfo.dat");
+		try {
+			formatter.Serialize (stream, data);
+		} finally {
+			stream.Close ();
+		}
 		mov.warn ("GAME SAVED");
 	}
 

@@ -309,8 +309,8 @@ public class MOB : MonoBehaviour
                     // happens inside the same frame. Resetting hit here allows one damage
                     // application per mob per frame.
                     hit = 1; // resets the hit
-                    // Only a mob inside the battle range is marked for experience and refill. The
-                    // death at 296 sets neither flag.
+                    // A mob inside the battle range is marked for experience and refill here; the
+                    // death below marks one that died outside it.
                     if (Health <= 0)            //dies player mob
                     {
                         hpText.text = " ";
@@ -326,6 +326,8 @@ public class MOB : MonoBehaviour
             {
                 gameObject.tag = "EnemyFar";   //stops the attack count
                 Alive = false;
+                addexp = true;
+                refill = true;
                 Health = -99.2f;
             }
 

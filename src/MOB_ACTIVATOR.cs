@@ -32,7 +32,10 @@ public class MOB_ACTIVATOR : MonoBehaviour
 				spawn = true;
 				transform.localScale = new Vector3 (1, 1, 1);
 				for (int i = 0; i < Count; i++) {
-					transform.GetChild (i).GetChild (0).GetComponent<MOB> ().enabled = true;
+					// A mob destroyed while the group was shown has no MOB to enable.
+					if(transform.GetChild (i).GetChild (0).GetComponent<MOB> ()!= null){
+						transform.GetChild (i).GetChild (0).GetComponent<MOB> ().enabled = true;
+					}
 				}
 			}
 		} else {

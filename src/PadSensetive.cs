@@ -75,7 +75,7 @@ public class PadSensetive : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
 
     /// <summary>
     /// Touch count is sampled here. Update reads the last touch (index t - 1), on the assumption
-    /// that the newest finger is the one on this pad.
+    /// that the newest finger is the one on this pad; t is kept within the touches held then.
     /// </summary>
     public void OnPointerDown(PointerEventData dataa)
     {
@@ -113,8 +113,11 @@ public class PadSensetive : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
 
     private void Update()
     {
-        if (this.doit)
+        if (this.doit && Input.touchCount > 0)
         {
+            // A finger lifted since the press, or a press with none down, leaves t outside the
+            // touches held now.
+            this.t = Math.Max(1, Math.Min(this.t, Input.touchCount));
             // This is the distance in screen pixels from the finger to the pad centre. Within 250
             // px the marker follows the finger exactly. Beyond that it only drifts with mouse-axis
             // deltas, which keeps it near the pad.

@@ -110,8 +110,9 @@ public class SlashEffect : MonoBehaviour {
             // throwit starts fresh.
             if (!doit)
             {
-                // The facing is copied from PlayerDamageRange around Y only, which keeps the
-                // projectile flat.
+                // The projectile is shown again, since the end of the last cast hid it. The facing
+                // is copied from PlayerDamageRange around Y only, which keeps the projectile flat.
+                transform.localScale = new Vector3(1, 1, 1);
                 transform.eulerAngles = new Vector3(0, rang.eulerAngles.y, 0);
                 if (ply.windslash)
                 {
@@ -149,8 +150,10 @@ public class SlashEffect : MonoBehaviour {
         }else if(!close)
         {
             // close keeps the zero-scale write to one frame after each cast and lets the fade
-            // coroutines skip changing visuals once the cast has ended.
+            // coroutines skip changing visuals once the cast has ended. Each skill's visual is
+            // hidden too, so the next cast shows only its own.
             transform.localScale = new Vector3(0, 0, 0);
+            skill0.localScale = skill1.localScale = skill2.localScale = skill3.localScale = new Vector3(0, 0, 0);
             close = true;
         }
 	}

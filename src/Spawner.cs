@@ -12,6 +12,7 @@ public class Spawner : MonoBehaviour {
   GameObject packObj;
   Locked_Elements lockedElements;
   bool spawning;
+  bool arriving;
   MovementController ply;
   AudioClip eisya;
   AudioClip mountain;
@@ -105,8 +106,8 @@ public class Spawner : MonoBehaviour {
   }
 
   void Update() {
-    // spawning is cleared only inside Arrive after its first half-second wait, so Update starts a
-    // new Arrive coroutine every frame until then; each one stops the music and repeats the reset.
+    // spawning is cleared only inside Arrive after its first half-second wait, so Update places
+    // the player every frame until then; Arrive itself runs once.
     if (spawning) {
       // A null TargetSpawn leaves the loading screen showing and skips every named branch, falling
       // through to the final else.
@@ -252,6 +253,8 @@ public class Spawner : MonoBehaviour {
   /// then start the music for this scene.
   /// </summary>
   IEnumerator Arrive() {
+    if (arriving) yield break;
+    arriving = true;
     sou.Stop();
     // loadp is decided before TargetSpawn is reset to DEFAULT below, since that reset would hide
     // whether this arrival came through a named entry.

@@ -207,7 +207,9 @@ public class CombatTests
             Assert.Equal(200 - costs[i], ply.Pp);
             Engine.Step(1f / 60f);
             Assert.Equal(Vector3.one, Play.Scale(shown[i]));
+            Assert.Equal(Vector3.one, Play.Scale("SlashEffect"));
             Play.Do("wait 2.5");
+            Assert.Equal(Vector3.zero, Play.Scale(shown[i]));
             Assert.Equal(11, ply.PlayerDamage);
             Assert.Equal("Idle", Play.Find<Animator>("CHARACTER").state);
         }

@@ -59,6 +59,14 @@ public class PlayerTests
         Assert.False(ply.Immun);
         Play.Do("up SENSETIVE_PAD", "touch");
 
+        // A press with no finger down, as a mouse's, steers nothing until a finger comes.
+        Play.Do("down SENSETIVE_PAD", "wait 0.1");
+        Assert.False(up.walk);
+        Play.TouchAt("JOINT_RIGHT");
+        Play.Do("wait 0.05");
+        Assert.True(up.walk);
+        Play.Do("up SENSETIVE_PAD", "touch");
+
         ply.Died();
         Assert.False(ply.Alive);
         Play.TouchAt("JOINT_RIGHT");

@@ -60,6 +60,7 @@ public class WorldTests
         ply.passive_skills[2] = 1;
         ply.inv.DropItem("armor_SteelArmor");
         ply.inv.DropItem("acc_SilverNecklace");
+        Play.Do("up SETTINGS", "click GAME_SAVE", "up SETTINGS");
         Play.Do("click BAG", "click ITEM_SLOT_0", "wait 0.05", "click ITEM_SLOT_0", "wait 0.05");
         Assert.Equal(15, ply.Def);
         Assert.True(Play.Find<Renderer>("STEEL_ARMOR").enabled);
@@ -73,6 +74,12 @@ public class WorldTests
         Play.Do("wait 0.05");
         Assert.Equal(0.25f, Play.Find<Image>("PLAYERBAR_EVIL").fillAmount, 3);
         Assert.Equal(0f, Play.Find<Image>("PLAYERBAR_GOOD").fillAmount);
+
+        // Loading the save from before the necklace was worn takes its bonus off again.
+        Play.Do("up SETTINGS", "click GAME_LOAD", "wait 1.5");
+        Assert.Equal(0, ply.acc_pp);
+        Assert.Equal(5, ply.MaxPp);
+        Assert.Equal("", Play.Text("ACC_STAT"));
         Play.NoErrors();
     }
 
@@ -151,6 +158,15 @@ public class WorldTests
         Play.Do("click NPC_BUY_1");
         Assert.Equal(1000, ply.gold);
         Assert.Equal("weapon_SteelKlinge", Play.Find<SlotData>("ITEM_SLOT_0").currency);
+
+        // Gear that finds the bag full is not charged for.
+        ply.gold = 16 * 4000 + 10000;
+        for (int i = 1; i <= 16; i++) Play.Do("click NPC_BUY_1");
+        Assert.Equal("weapon_SteelKlinge", Play.Find<SlotData>("ITEM_SLOT_15").currency);
+        Assert.Equal("Inventory is Full !", Play.Text("ETC_TEXT"));
+        Assert.Equal(4000 + 10000, ply.gold);
+        Play.Do("click NPC_BUY_2");
+        Assert.Equal(4000 + 10000, ply.gold);
         Play.Do("click NPC_LEAVE");
         Assert.Equal(Vector3.zero, Play.Scale("NPC_SHOP"));
         Assert.Equal(Vector3.zero, Play.Scale("INVENTORY_Panel"));
