@@ -338,7 +338,7 @@ public class Inventory : MonoBehaviour
         }
         else if (EquippedAccessory.sprite.name == "acc_DarkNecklace")
         {
-            ply.acc_dodge = 5;
+            ply.acc_dodge = 0;
             ply.acc_hp = 0;
             ply.acc_pp = 0;
             ply.acc_hp_regen = 1;

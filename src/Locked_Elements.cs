@@ -125,8 +125,12 @@ public class Locked_Elements : MonoBehaviour
 			// with SerializationException instead of building them.
 			formatter.Binder = new PlayerInfoBinder ();
 			FileStream stream = File.Open (Application.persistentDataPath + "/pinfo.dat", FileMode.Open);
-			PlayerInfo data = (PlayerInfo)	formatter.Deserialize (stream);
-			stream.Close ();
+			PlayerInfo data;
+			try {
+				data = (PlayerInfo)	formatter.Deserialize (stream);
+			} finally {
+				stream.Close ();
+			}
 			GameObject.Find ("LOADING_SCREEN").transform.localScale = new Vector3 (1, 1, 1);
 			tune.grap=data.graphics;
 			tune.det=data.details;

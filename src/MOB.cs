@@ -54,7 +54,7 @@ public class MOB : MonoBehaviour
     public bool addexp;        //checking if the exp is added when dying
     public bool refill;        //check refill health when spawn
     public int boss = -1;      //mob type respawn not uses room respawn meaning its reset when you comes to newer map you come back has changed mob
-    GameObject[] count;        //linking mobs when player hit on them (counting how much mobs are near the combat
+    GameObject[] count = new GameObject[0];        //linking mobs when player hit on them (counting how much mobs are near the combat
     GameObject[] count2;       //unused
     bool done;                 //check hit
     bool done1;                //check hit2

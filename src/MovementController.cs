@@ -424,12 +424,12 @@ public class MovementController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The text is appended, so several thoughts can stack within the 3 seconds. The whole text and
-	/// the original position are then restored together.
+	/// The text is appended, so several thoughts can stack within the 3 seconds. The whole text is
+	/// cleared at the first expiry, and each thought takes back its own lift.
 	/// </summary>
 	private IEnumerator mind0 (string tex){
-		Vector3 psi = mwrn.position;
-		mwrn.Translate (0f, Time.deltaTime * 5f, 0f);
+		float psi = Time.deltaTime * 5f;
+		mwrn.Translate (0f, psi, 0f);
 		
 			mwrntxt.text += tex + " ";
 
@@ -437,7 +437,7 @@ public class MovementController : MonoBehaviour {
 		yield return new WaitForSeconds (3f);
 
 		mwrntxt.text = null;
-		mwrn.position = psi;
+		mwrn.Translate (0f, -psi, 0f);
 	}
 
 

@@ -154,6 +154,7 @@ public class PadSensetive : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
             // branch matches, and the old rotation is kept.
             if (num > 50f)
             {
+                this.das = false;
                 if (this.up < this.down && this.up < this.left && this.up < this.right && this.up < this.leftup && this.up < this.rightup && this.up < this.leftdown && this.up < this.rightdown)
                 {
                     this.ctrl.transform.rotation = this.di1.rotation;
@@ -182,7 +183,7 @@ public class PadSensetive : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
                 {
                     this.ctrl.transform.rotation = this.di4.rotation;
                 }
-                else if (this.rightup < this.up && this.rightup < this.down && this.rightup < this.left && this.rightup < this.leftup && this.rightup < this.right && this.rightup < this.leftdown && this.right < this.rightdown)
+                else if (this.rightup < this.up && this.rightup < this.down && this.rightup < this.left && this.rightup < this.leftup && this.rightup < this.right && this.rightup < this.leftdown && this.rightup < this.rightdown)
                 {
                     this.ctrl.transform.rotation = this.di5.rotation;
                     this.das = false;

@@ -35,8 +35,8 @@ public class StaticBird : MonoBehaviour {
             transform.LookAt(target);
             transform.position += transform.forward * 2 * Time.deltaTime;
 
-            // Switching 'to' here lets the next block run in the same frame, so a waypoint change
-            // takes effect immediately.
+            // The blocks form an else-if chain, so the bird takes one step a frame and heads for
+            // the next waypoint from the frame after the switch.
             if (dist < 1)
             {
                 to = "target2";
@@ -47,7 +47,7 @@ public class StaticBird : MonoBehaviour {
 
 
 
-        if (to == "target2")
+        else if (to == "target2")
         {
             target = GameObject.Find(to).transform;
             float dist = Vector3.Distance(target.transform.position, transform.position);
@@ -65,7 +65,7 @@ public class StaticBird : MonoBehaviour {
         }
 
 
-        if (to == "target3")
+        else if (to == "target3")
         {
             target = GameObject.Find(to).transform;
             float dist = Vector3.Distance(target.transform.position, transform.position);
@@ -83,7 +83,7 @@ public class StaticBird : MonoBehaviour {
         }
 
 
-        if (to == "target4")
+        else if (to == "target4")
         {
             target = GameObject.Find(to).transform;
             float dist = Vector3.Distance(target.transform.position, transform.position);
