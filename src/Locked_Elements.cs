@@ -60,25 +60,25 @@ public class Locked_Elements : MonoBehaviour
 		data.action = mov.Action;
 		// Equipment, inventory and skills are stored as sprite names and restored through
 		// Resources.Load, so each sprite must sit under a Resources folder with the same name.
-		data.weapon = GameObject.Find ("SLOT_WEAPON").GetComponent<Image> ().sprite.name.ToString();
-		data.armor = GameObject.Find ("SLOT_ARMOR").GetComponent<Image> ().sprite.name.ToString();
-		data.accessory = GameObject.Find ("SLOT_ACCESSORY").GetComponent<Image> ().sprite.name.ToString();
+		data.weapon = GameObject.Find ("SLOT_WEAPON").GetComponent<Image> ().sprite.name;
+		data.armor = GameObject.Find ("SLOT_ARMOR").GetComponent<Image> ().sprite.name;
+		data.accessory = GameObject.Find ("SLOT_ACCESSORY").GetComponent<Image> ().sprite.name;
 		data.hair = mov.charhair;
 		data.face = mov.charface;
 		// These loop bounds must match the array sizes in PlayerInfo and the child counts of each
 		// panel, or indexing throws.
 		for (int i = 0; i < 16; i++) {
-			data.InvSlot [i] = GameObject.Find ("ITEM_SLOTS").transform.GetChild (i).GetComponent<Image> ().sprite.name.ToString();
+			data.InvSlot [i] = GameObject.Find ("ITEM_SLOTS").transform.GetChild (i).GetComponent<Image> ().sprite.name;
 		}
 		for (int i = 0; i < 14; i++) {
-			data.SkillSlot [i] = GameObject.Find ("SKILL_MENU").transform.GetChild (i).GetComponent<Image> ().sprite.name.ToString();
+			data.SkillSlot [i] = GameObject.Find ("SKILL_MENU").transform.GetChild (i).GetComponent<Image> ().sprite.name;
 		}
 		for (int i = 0; i < 4; i++) {
-			data.SkillPlayer [i] = GameObject.Find ("SKILL_PLAYER").transform.GetChild (i).GetComponent<Image> ().sprite.name.ToString();
+			data.SkillPlayer [i] = GameObject.Find ("SKILL_PLAYER").transform.GetChild (i).GetComponent<Image> ().sprite.name;
 		}
 		// Children 1 to 4 of SWING map to Casts[0] to Casts[3]; child 0 is not saved.
 		for (int i = 1; i < 5; i++) {
-			data.Casts [i-1] = GameObject.Find ("SWING").transform.GetChild (i).GetComponent<Image> ().sprite.name.ToString();
+			data.Casts [i-1] = GameObject.Find ("SWING").transform.GetChild (i).GetComponent<Image> ().sprite.name;
 		}
 		for (int i = 0; i < 7; i++) {
 			data.PassiveSkill[i] = mov.passive_skills[i];
@@ -97,10 +97,10 @@ public class Locked_Elements : MonoBehaviour
 		data.questactive = mov.questactive;
 		data.questmainprogress = mov.questmain;
 		data.questside = mov.questside;
-		data.dia_holy = quest.dia_holy.text.ToString();
-		data.dia_side = quest.dia_side.text.ToString();
-		data.obj_holy = quest.questicon_holy.sprite.name.ToString();
-		data.obj_side = quest.questicon_side.sprite.name.ToString();
+		data.dia_holy = quest.dia_holy.text;
+		data.dia_side = quest.dia_side.text;
+		data.obj_holy = quest.questicon_holy.sprite.name;
+		data.obj_side = quest.questicon_side.sprite.name;
 		data.hp_pot = mov.hp_pot;
 		data.pp_pot = mov.pp_pot;
 		// File.Create truncates any earlier save, so only one slot exists. It is opened only once

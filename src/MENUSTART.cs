@@ -39,7 +39,7 @@ public class MENUSTART : MonoBehaviour, IPointerUpHandler {
 		Screen.SetResolution (1136, 640, true);
 	}
 
-	public void OnPointerUp(PointerEventData data1){
+	public void OnPointerUp(PointerEventData eventData){
 		GameObject.Find ("MENU0").transform.localScale = new Vector3(1f,1f,1f);
 		GameObject.Find ("TAP").transform.localScale = new Vector3(0f,0f,0f);
 	}

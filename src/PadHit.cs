@@ -10,12 +10,12 @@ public class PadHit : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IEv
     public bool hit;
     public bool combo;
 
-    public void OnPointerDown(PointerEventData eventData1)
+    public void OnPointerDown(PointerEventData eventData)
     {
         this.hit = true;
     }
 
-    public void OnPointerUp(PointerEventData data1)
+    public void OnPointerUp(PointerEventData eventData)
     {
         this.hit = false;
     }

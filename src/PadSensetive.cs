@@ -77,7 +77,7 @@ public class PadSensetive : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
     /// Touch count is sampled here. Update reads the last touch (index t - 1), on the assumption
     /// that the newest finger is the one on this pad; t is kept within the touches held then.
     /// </summary>
-    public void OnPointerDown(PointerEventData dataa)
+    public void OnPointerDown(PointerEventData eventData)
     {
         this.doit = true;
         this.pointer.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -100,7 +100,7 @@ public class PadSensetive : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
     /// <summary>
     /// Resets every flag and the marker, so the next press starts from the pad's resting position.
     /// </summary>
-    public void OnPointerUp(PointerEventData dataa2)
+    public void OnPointerUp(PointerEventData eventData)
     {
         this.doit = false;
         this.up1.walk = false;
@@ -121,13 +121,13 @@ public class PadSensetive : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
             // This is the distance in screen pixels from the finger to the pad centre. Within 250
             // px the marker follows the finger exactly. Beyond that it only drifts with mouse-axis
             // deltas, which keeps it near the pad.
-            float num = Vector2.Distance(Input.GetTouch(this.t - 1).position, this.transform.position);
+            float dist = Vector2.Distance(Input.GetTouch(this.t - 1).position, this.transform.position);
             this.pointerposition = Input.GetTouch(this.t - 1).position;
-            if (num < 250f)
+            if (dist < 250f)
             {
                 this.pointer.transform.position = this.pointerposition;
             }
-            else if (num > 250f)
+            else if (dist > 250f)
             {
                 this.a = Input.GetAxis("Mouse X");
                 this.ay = Input.GetAxis("Mouse Y");
@@ -135,10 +135,10 @@ public class PadSensetive : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
             }
             // Dash distance is measured from the marker, not the raw touch, so it stays bounded
             // even when the finger strays.
-            float num2 = Vector2.Distance(this.dash.position, this.pointer.position);
+            float dashdist = Vector2.Distance(this.dash.position, this.pointer.position);
             // Past a 40 px dead zone, walking is enabled and the distance from the marker to each
             // joint is refreshed. Between 40 and 50 px the player walks without turning.
-            if (num > 40f)
+            if (dist > 40f)
             {
                 this.up = Vector2.Distance(this.j1.position, this.pointer.position);
                 this.down = Vector2.Distance(this.j2.position, this.pointer.position);
@@ -152,7 +152,7 @@ public class PadSensetive : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
             }
             // The branch whose joint is strictly nearest decides the facing. On an exact tie no
             // branch matches, and the old rotation is kept.
-            if (num > 50f)
+            if (dist > 50f)
             {
                 this.das = false;
                 if (this.up < this.down && this.up < this.left && this.up < this.right && this.up < this.leftup && this.up < this.rightup && this.up < this.leftdown && this.up < this.rightdown)
@@ -161,9 +161,9 @@ public class PadSensetive : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
                     // Dashing happens only when facing up, when the marker is closer to the dash
                     // point than to the up joint, and only while no wall is flagged. The speed is
                     // passive_skills[1] * 1.5 + 5, so skill 2 gives 8 units per second.
-                    if (num2 < this.up && this.ply.Action && !this.up1.wall)
+                    if (dashdist < this.up && this.ply.Action && !this.up1.wall)
                     {
-                        this.ctrl.transform.Translate(0f, 0f, ((float)this.ply.passive_skills[1] * 1.5f + 5f) * Time.deltaTime);
+                        this.ctrl.transform.Translate(0f, 0f, (this.ply.passive_skills[1] * 1.5f + 5f) * Time.deltaTime);
                         this.das = true;
                     }
                     else

@@ -18,14 +18,14 @@ public class PadSettingsOn : MonoBehaviour, IPointerUpHandler, IEventSystemHandl
     {
         this.asource = GameObject.Find("PlayerVoice").GetComponent<AudioSource>();
         Button backButton = GameObject.Find("GAME_BACK").GetComponent<Button>();
-        backButton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.close));
+        backButton.onClick.AddListener(this.close);
         Button teleButton = GameObject.Find("GAME_TELE").GetComponent<Button>();
-        teleButton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.telep));
+        teleButton.onClick.AddListener(this.telep);
         this.Tune = GameObject.Find("GAME_TUNE").GetComponent<Button>();
-        this.Tune.onClick.AddListener(new UnityEngine.Events.UnityAction(this.tunes));
+        this.Tune.onClick.AddListener(this.tunes);
     }
 
-    public void OnPointerUp(PointerEventData data1)
+    public void OnPointerUp(PointerEventData eventData)
     {
         this.asource.clip = this.tap;
         this.asource.Play();

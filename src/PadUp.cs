@@ -33,10 +33,10 @@ public class PadUp : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IEve
         this.ctrl = GameObject.Find("Player1").GetComponent<CharacterController>();
         this.osu = GameObject.Find("WalkSound").GetComponent<AudioSource>();
         Button hpButton = GameObject.Find("CAST_POTIONHP").GetComponent<Button>();
-        hpButton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.addhp));
+        hpButton.onClick.AddListener(this.addhp);
         this.hpots = GameObject.Find("POTIONHP_COUNT").GetComponent<Text>();
         Button ppButton = GameObject.Find("CAST_POTIONPP").GetComponent<Button>();
-        ppButton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.addpp));
+        ppButton.onClick.AddListener(this.addpp);
         this.ppots = GameObject.Find("POTIONPP_COUNT").GetComponent<Text>();
     }
 
@@ -91,7 +91,7 @@ public class PadUp : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IEve
             // units per second.
             if (this.b - this.a < 0.01f && !this.wall || this.wallbreaker || this.fullfree)
             {
-                this.ctrl.transform.Translate(0f, 0f, ((float)(this.ply.passive_skills[1] * 2) + 8.5f) * Time.deltaTime * this.ply.speed);
+                this.ctrl.transform.Translate(0f, 0f, (this.ply.passive_skills[1] * 2 + 8.5f) * Time.deltaTime * this.ply.speed);
             }
             else
             {
@@ -132,7 +132,7 @@ public class PadUp : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IEve
                 this.ply.hp_pot--;
                 // The potion heals 40% of MaxHp, clamped to the maximum. For example, with MaxHp
                 // 250 it heals 100. When the count is 0, only the label is rewritten.
-                this.ply.Hp += Convert.ToInt32((float)this.ply.MaxHp * 0.4f);
+                this.ply.Hp += Convert.ToInt32(this.ply.MaxHp * 0.4f);
                 if (this.ply.Hp > this.ply.MaxHp)
                 {
                     this.ply.Hp = this.ply.MaxHp;
@@ -158,7 +158,7 @@ public class PadUp : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IEve
                 this.ply.pp_pot--;
                 // The potion restores 30% of MaxPp, clamped. For example, with MaxPp 50 it
                 // restores 15.
-                this.ply.Pp += Convert.ToInt32((float)this.ply.MaxPp * 0.3f);
+                this.ply.Pp += Convert.ToInt32(this.ply.MaxPp * 0.3f);
                 if (this.ply.Pp > this.ply.MaxPp)
                 {
                     this.ply.Pp = this.ply.MaxPp;

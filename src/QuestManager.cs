@@ -47,11 +47,11 @@ public class QuestManager : MonoBehaviour
             this.bn = true;
         }
         this.que = base.GetComponent<Button>();
-        this.que.onClick.AddListener(new UnityEngine.Events.UnityAction(this.openq));
+        this.que.onClick.AddListener(this.openq);
         this.wind = GameObject.Find("QUEST_PNL_LEAVE").GetComponent<Button>();
-        this.wind.onClick.AddListener(new UnityEngine.Events.UnityAction(this.closeq));
+        this.wind.onClick.AddListener(this.closeq);
         this.abort = GameObject.Find("QUEST_ABORT").GetComponent<Button>();
-        this.abort.onClick.AddListener(new UnityEngine.Events.UnityAction(this.abortquest));
+        this.abort.onClick.AddListener(this.abortquest);
         this.questicon_side = GameObject.Find("SQI_SLOT").GetComponent<Image>();
         this.questicon_holy = GameObject.Find("HQI_SLOT").GetComponent<Image>();
         this.dia_side = GameObject.Find("SIDE_QUEST_DESC").GetComponent<Text>();
@@ -67,9 +67,9 @@ public class QuestManager : MonoBehaviour
         // state 2, which is shown as completed.
         if (this.ply.questactive > 1 && this.ply.questactive < 17 && this.ply.quest[this.ply.questactive] == 1 && !this.bn)
         {
-            float num = QuestManager.Dizt(this.ctrl.position, this.objec.position);
+            float dist = Dizt(this.ctrl.position, this.objec.position);
             // Dizt returns the squared XZ distance, so 16 means a radius of 4 units.
-            if (num < 16f)
+            if (dist < 16f)
             {
                 this.ply.quest[this.ply.questactive] = 2;
                 this.questicon_side.sprite = Resources.Load<Sprite>("questitem_" + Convert.ToString(this.ply.questactive));
@@ -81,8 +81,8 @@ public class QuestManager : MonoBehaviour
         // and it is cleared after one pickup so the step advances once.
         if ((this.ply.questmain == 14 || this.ply.questmain == 23) && this.bh)
         {
-            float num = QuestManager.Dizt(this.ctrl.position, this.mainobjec.position);
-            if (num < 16f)
+            float dist = Dizt(this.ctrl.position, this.mainobjec.position);
+            if (dist < 16f)
             {
                 this.questicon_holy.sprite = Resources.Load<Sprite>("questitem_main_" + Convert.ToString(this.ply.questmain));
                 this.mainobjec.transform.localScale = new Vector3(0f, 0f, 0f);
@@ -95,7 +95,7 @@ public class QuestManager : MonoBehaviour
         {
             if (this.ply.questmob_main != 0)
             {
-                this.mob_holy.text = "Target Killed : " + this.ply.questmob_main.ToString();
+                this.mob_holy.text = "Target Killed : " + this.ply.questmob_main;
             }
             else
             {
@@ -103,7 +103,7 @@ public class QuestManager : MonoBehaviour
             }
             if (this.ply.questmob_side != 0)
             {
-                this.mob_side.text = "Target Killed : " + this.ply.questmob_side.ToString();
+                this.mob_side.text = "Target Killed : " + this.ply.questmob_side;
             }
             else
             {
@@ -161,11 +161,11 @@ public class QuestManager : MonoBehaviour
     /// </summary>
     private static float Dizt(Vector3 t1, Vector3 t2)
     {
-        float num = (t1.x - t2.x) * (t1.x - t2.x) + (t1.z - t2.z) * (t1.z - t2.z);
-        if (num < 0f)
+        float d = (t1.x - t2.x) * (t1.x - t2.x) + (t1.z - t2.z) * (t1.z - t2.z);
+        if (d < 0f)
         {
-            num *= -1f;
+            d *= -1f;
         }
-        return num;
+        return d;
     }
 }
