@@ -16,14 +16,14 @@ public class Charger : StateMachineBehaviour
 
     Transform ui;
 
-    PadUp p;
+    PadUp upp;
 
     private void Awake()
     {
         ply = GameObject.Find("Player1").GetComponent<MovementController>();
         set = GameObject.Find("SKILL_Panel").GetComponent<Skillset>();
         ui = GameObject.Find("UIBLOCK").transform;
-        p = GameObject.Find("UP_TAP").GetComponent<PadUp>();
+        upp = GameObject.Find("UP_TAP").GetComponent<PadUp>();
     }
 
     /// <summary>
@@ -58,7 +58,7 @@ public class Charger : StateMachineBehaviour
     {
         // Block overlay and walking are forced every frame so movement stays off while charging.
         ui.localScale = new Vector3(1, 1, 1);
-        p.walk = false;
+        upp.walk = false;
 
         // The charge flag limits the trigger to one fire per state entry; the 0.9 to 1 window
         // fires it just before the clip loops or ends.

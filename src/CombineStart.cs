@@ -11,7 +11,7 @@ public class CombineStart : StateMachineBehaviour
     public bool InBattle2;
     public bool InBattle3;
     private GameObject n;
-    private Combinator e;
+    private Combinator combinator;
     private PadHit swing;
 
     private void Awake()
@@ -19,14 +19,14 @@ public class CombineStart : StateMachineBehaviour
         this.swing = GameObject.Find("SWING_TAP").GetComponent<PadHit>();
         this.n = GameObject.Find("CHARACTER");
         this.animatorController = this.n.GetComponent<Animator>();
-        this.e = this.animatorController.GetBehaviour<Combinator>();
+        this.combinator = this.animatorController.GetBehaviour<Combinator>();
     }
 
     public override void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         // A tap is ignored while an attack state is still playing. hit is cleared once the tap is
         // used, so one tap triggers one attack.
-        if (this.swing.hit && !this.e.playing)
+        if (this.swing.hit && !this.combinator.playing)
         {
             if (!this.swing.combo)
             {

@@ -106,14 +106,14 @@ public class Inventory : MonoBehaviour
         Buy1.onClick.AddListener(buyitem1);
         Buy2 = GameObject.Find("NPC_BUY_2").GetComponent<Button>();
         Buy2.onClick.AddListener(buyitem2);
-        GameObject[] f = GameObject.FindGameObjectsWithTag("gameitem");
+        GameObject[] tagged = GameObject.FindGameObjectsWithTag("gameitem");
         // The scene must hold at least itemcount objects tagged "gameitem", each with a
         // SkinnedMeshRenderer, and itemcount must stay at or below the gameitem array length of
         // 30. Every gear model that Check can enable should be among them, so DisableRenderers can
         // hide it again.
         for (int i = 0; i < itemcount; i++)
         {
-            gameitem[i] = f[i].GetComponent<SkinnedMeshRenderer>();
+            gameitem[i] = tagged[i].GetComponent<SkinnedMeshRenderer>();
         }
         EquippedSword = GameObject.Find("SLOT_WEAPON").GetComponent<Image>();
         EquippedArmor = GameObject.Find("SLOT_ARMOR").GetComponent<Image>();
@@ -412,34 +412,34 @@ public class Inventory : MonoBehaviour
         }
     }
     /// <summary>
-    /// A currency of "UIMask" marks an empty slot. The og flag makes only the first empty slot of
-    /// the 16 receive the item, and is returned: false when the bag was full.
+    /// A currency of "UIMask" marks an empty slot. The placed flag makes only the first empty slot
+    /// of the 16 receive the item, and is returned: false when the bag was full.
     /// </summary>
     public bool DropItem(string itemcode)
     {
-        bool og = false;
+        bool placed = false;
         var getthatimage = Resources.Load<Sprite>(itemcode);
         // This assumes ITEM_SLOTS has at least 16 children, each with a SlotData and an Image.
         for (int i = 0; i < 16; i++)
         {
             Slot = islots.GetChild(i).GetComponent<SlotData>();
-            if (Slot.currency == "UIMask" && og == false)
+            if (Slot.currency == "UIMask" && placed == false)
             {
                 islots.GetChild(i).GetComponent<Image>().sprite = getthatimage;
                 Slot.currency = itemcode;
                 ply.warn("GOT AN ITEM");
-                og = true;
+                placed = true;
 
             }
         }
-        if (og == false)
+        if (placed == false)
         {
             // When the bag is full, Slot is left pointing at the last slot checked, which is index
             // 15, and the message is shown through it.
             StartCoroutine(Slot.ETCTEXT("Inventory is Full !"));
             ply.warn("BAG IS FULL");
         }
-        return og;
+        return placed;
     }
     /// <summary>
     /// This packs items toward the front. For each empty slot i, every later filled slot j is

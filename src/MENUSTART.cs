@@ -8,7 +8,7 @@ using System.IO;
 /// Start menu: new game, load, credits, and a tap screen that reveals the menu.
 /// </summary>
 public class MENUSTART : MonoBehaviour, IPointerUpHandler {
-	bool n;
+	bool splashed;
 	bool load;
 	bool newgame;
 
@@ -45,11 +45,11 @@ public class MENUSTART : MonoBehaviour, IPointerUpHandler {
 	}
 
 	void Update(){
-		// Runs the splash coroutine once; n is set here too so a second frame does not start it
+		// Runs the splash coroutine once; splashed is set here too so a second frame does not start it
 		// again.
-		if (n == false) {
+		if (splashed == false) {
 			StartCoroutine(startscr ());
-			n = true;
+			splashed = true;
 		}
 		// On arriving in CharScene, load being false means the player came through startload, so
 		// the save is restored once.
@@ -97,7 +97,7 @@ public class MENUSTART : MonoBehaviour, IPointerUpHandler {
 		GameObject.Find ("LOADING_START").transform.localScale = new Vector3(1,1,1);
 		yield return new WaitForSeconds(3);
 		GameObject.Find ("LOADING_START").transform.localScale = new Vector3(0,0,0);
-		n = true;
+		splashed = true;
 		sou.clip = mus;
 		sou.Play ();
 	}

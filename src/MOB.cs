@@ -8,7 +8,7 @@ public class MOB : MonoBehaviour
 {
     public bool died;
     private bool dropped;
-    private Animation i;
+    private Animation anim;
     public string namez;       //mobs name (used in quest checks)
     public int honor;          //honor they gave you when you kill them
     public int DropType;       //what type of drop it is (0 = G, 1 = Item, 2 = HP potion, 3 = PP potion)
@@ -19,7 +19,7 @@ public class MOB : MonoBehaviour
     public int damage;         //max damage the mob can do
     public int missrate = 25;  //show the chance of mob missing its hit
     public float range = 20f;  //they can hit you only if you are inside this distance
-    float r;                   //stores the base range
+    float baserange;                   //stores the base range
     public int speed = 1;      //if  1 then the move speed is 5 (the default) and if the speed is 2 then he moves at 10
     public float Health;       //mobs current health
     public float MAXHealth;    //mobs max health (for healthbar and regeneration ease
@@ -82,7 +82,7 @@ public class MOB : MonoBehaviour
         hpText = GameObject.Find("EnemyHp").GetComponent<Text>();              //text font in middle of the screen player and mob hp and exp
         hiteffect = gameObject.transform.GetChild(1);                          //connection to got hit effect
         core_object = gameObject.transform.GetChild(0);                        //mob mesh
-        i = gameObject.transform.GetChild(0).GetComponent<Animation>();        //mob animation
+        anim = gameObject.transform.GetChild(0).GetComponent<Animation>();        //mob animation
         ctrl = gameObject.transform;                                          //controller
         // boss indexes ply.boss_list, and -1 means a normal mob. Destroy takes effect at the end
         // of the frame, so the rest of Start still runs.
@@ -92,10 +92,10 @@ public class MOB : MonoBehaviour
             Destroy(gameObject);
         }
        
-        r = range;                                                             //stores range
+        baserange = range;                                                             //stores range
         // This is one full attack cycle. Cooldown waits this long before the mob can attack again.
-        hitspeed = i.GetClip("MOBATTACK").length + i.GetClip("MOBIDLE").length;  //get attack length
-        waitspeed = i.GetClip("MOBIDLE").length;                             //not uses
+        hitspeed = anim.GetClip("MOBATTACK").length + anim.GetClip("MOBIDLE").length;  //get attack length
+        waitspeed = anim.GetClip("MOBIDLE").length;                             //not uses
         mobname = gameObject.GetComponent<MOB>().namez;                       //store mob name        
 
     }
@@ -162,7 +162,7 @@ public class MOB : MonoBehaviour
                 // already waiting.
                 if (Health < MAXHealth)       //check if mob regens or make it have bigger range    (regeneration)
                 {
-                    range = r * 2;        //bigger range when hurt
+                    range = baserange * 2;        //bigger range when hurt
 
                     if (regeneration && reg == false && Distance > 12)
                     {
@@ -171,7 +171,7 @@ public class MOB : MonoBehaviour
                 }
                 else
                 {
-                    range = r;
+                    range = baserange;
                 }
 
                 enn = en.transform.position;       //make so y axis not messed up
@@ -202,12 +202,12 @@ public class MOB : MonoBehaviour
 
                     if (DistanceHome > 3.8)
                     {
-                        i.Play("MOBWALK");                      // plays walk animation
+                        anim.Play("MOBWALK");                      // plays walk animation
 
                     }
                     if (DistanceHome < 3.8)
                     {
-                        i.Play("MOBIDLE");                       // plays idle then they are in there home
+                        anim.Play("MOBIDLE");                       // plays idle then they are in there home
                     }
                 }
 
@@ -221,18 +221,18 @@ public class MOB : MonoBehaviour
                         // distance and runs at 10 beyond it.
                         if (Distance > 12 && Distance < 64)                    // move them 10m/s if they close the the walk is done normall speed
                         {
-                            i.Play("MOBWALK");                                   // if they are mooving away then they run
+                            anim.Play("MOBWALK");                                   // if they are mooving away then they run
                             ctrl.transform.Translate(0, 0, Time.deltaTime * 5f);
                         }
                         else
                         {
-                            i.Play("MOBRUN");
+                            anim.Play("MOBRUN");
                             ctrl.transform.Translate(0, 0, Time.deltaTime * 5f * speed);
                         }
                     }
                     else
                     {
-                        i.Play("MOBWALK");                               // not move away running then he just go normally           
+                        anim.Play("MOBWALK");                               // not move away running then he just go normally           
                         // Speed scales movement directly. Speed 1 gives 5 units per second and
                         // speed 2 gives 10.
                         ctrl.transform.Translate(0, 0, Time.deltaTime * 5f * speed);
@@ -255,8 +255,8 @@ public class MOB : MonoBehaviour
                 if (Distance < 12 && battle == false)   // if they are close and no attack has happened call the cooldown (the range is 12 they attack the player if they are in  this range)
                 {
                     StartCoroutine(Cooldown());
-                    i.PlayQueued("MOBATTACK");   // this animation attaches same as idle happens same way
-                    i.PlayQueued("MOBIDLE");
+                    anim.PlayQueued("MOBATTACK");   // this animation attaches same as idle happens same way
+                    anim.PlayQueued("MOBIDLE");
                     if (ply.Hp <= 0 && !ply.Immun)        // kills player if hp reaches 0
                     {
                         ply.Died();
@@ -378,11 +378,11 @@ public class MOB : MonoBehaviour
                 {
                     if (DistanceHome > 16)        //mobs walk back to home
                     {
-                        i.Play("MOBWALK");
+                        anim.Play("MOBWALK");
                     }
                     else
                     {
-                        i.Play("MOBIDLE");     //if they are home they idle if player is dead
+                        anim.Play("MOBIDLE");     //if they are home they idle if player is dead
                     }
                 }
             }
@@ -411,7 +411,7 @@ public class MOB : MonoBehaviour
         {
           ply.mind("MISS");    //messages as missed
         }
-        i.Stop(); // the attacking
+        anim.Stop(); // the attacking
 
         yield return new WaitForSeconds(hitspeed);        //wait attack + idle animation lenght
 
@@ -594,7 +594,7 @@ public class MOB : MonoBehaviour
     }
     void death()           //mob death plays and other stuff      //no need to use delay it dies by it self  
     {
-        i.Play("MOBDEATH");       //plays death on every state
+        anim.Play("MOBDEATH");       //plays death on every state
         // dropped is cleared every frame the mob is alive, so rewards are given once per death.
         if (dropped == false)
         {

@@ -41,7 +41,7 @@
     private Text name0;
     Text dia;
     Text que;
-    Animation i;
+    Animation anim;
     Vector3 pose;
     Transform m1;
     Transform m2;
@@ -86,7 +86,7 @@
         openshop.onClick.AddListener(shopwindow);
         openquest = GameObject.Find("NPC_QUEST").GetComponent<Button>();
         openquest.onClick.AddListener(taskwindow);
-        i=gameObject.GetComponent<Animation>();
+        anim=gameObject.GetComponent<Animation>();
         QU=GameObject.Find("QUEST").GetComponent<QuestManager>();
         activejob=GameObject.Find("NPC_JOB").transform;
         activequest=GameObject.Find("NPC_QUEST").transform;
@@ -151,7 +151,7 @@
                 
                 if(travel==false)
                 {
-                    i.Play("npc_idle");
+                    anim.Play("npc_idle");
                     // From 10 to 11 units the NPC turns back to its saved pose. Inside 10 units it
                     // faces the player, with y flattened so it only turns around the vertical
                     // axis.
@@ -208,7 +208,7 @@
                     trav=true;
                     if(stand==false)
                     {
-                      i.Play("npc_walk");
+                      anim.Play("npc_walk");
                     }
                     transform.position += transform.forward * Time.deltaTime; 
 
@@ -223,8 +223,8 @@
                 // the walk animation.
                 if(stand==true)
                 {
-                    i.PlayQueued("npc_idle");
-                    i.PlayQueued("npc_do");
+                    anim.PlayQueued("npc_idle");
+                    anim.PlayQueued("npc_do");
                 }
 
             }
@@ -289,27 +289,28 @@
         m3.localScale=new Vector3(0,0,0);
         m4.localScale=new Vector3(0,0,0);
         if(ply.Alive==true){m5.localScale=new Vector3(1,1,1);}
-        // k is the trader type, where 0 means no shop. l is the quest slot: -1 means no quest, 100
-        // means a main-quest giver, and any other value is an index into ply.quest. j is the
-        // good/evil limit, where 0 means no requirement.
-        int k=GameObject.Find(ply.interacted_npc).GetComponent<NPC>().job;
-        int l=GameObject.Find(ply.interacted_npc).GetComponent<NPC>().questcode;
-        int j= GameObject.Find(ply.interacted_npc).GetComponent<NPC>().limit;
+        // These are the interacted NPC's values. job is the trader type, where 0 means no shop.
+        // questcode is the quest slot: -1 means no quest, 100 means a main-quest giver, and any
+        // other value is an index into ply.quest. limit is the good/evil limit, where 0 means no
+        // requirement.
+        int job=GameObject.Find(ply.interacted_npc).GetComponent<NPC>().job;
+        int questcode=GameObject.Find(ply.interacted_npc).GetComponent<NPC>().questcode;
+        int limit= GameObject.Find(ply.interacted_npc).GetComponent<NPC>().limit;
         que.text="I CAN HELP!";
         // The riddle master's state is overwritten from the player's level on every visit. Below
         // level 30 it is 10, and from level 30 up it is 11. taskwindow reads the same two values
         // to refuse or to load the next scene.
         if (ply.interacted_npc=="riddle_master")
         {
-            if(ply.Level<30){ply.quest[l]=10;}
-            else{ply.quest[l]=11;}
-            if(ply.quest[l]==10)
+            if(ply.Level<30){ply.quest[questcode]=10;}
+            else{ply.quest[questcode]=11;}
+            if(ply.quest[questcode]==10)
             {
                 name0.text="Mysterious Man";
                 dia.text="Oh, a stranger, what brought you here, kid ? ";
                 que.text="CAN I PASS?";
             }
-            else if(ply.quest[l]==11)
+            else if(ply.quest[questcode]==11)
             {
                 name0.text="Mysterious Man";
                 dia.text="Oh, you again, but this time you are much more diffrent. I can lead the way for next floor if you want.";
@@ -320,19 +321,19 @@
         // objective is met and the reward is due, and 3 means completed.
         if (ply.interacted_npc=="grimoire_master")
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Ghoulish Man";
                 dia.text="Book says it all. Creatures who stuck between hell and heaven will reborn here. If you are powerful enough, you shall pass.";
                 que.text="CALL THEM!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Ghoulish Man";
                 dia.text="Monsters are called... Go and meet your destiny!";
                 que.text="OK";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Ghoulish Man";
                 // When boss_list[7] is 1, the quest button is hidden through mainbar. Only
@@ -406,25 +407,25 @@
         }
         if (ply.interacted_npc=="man_blacksmith")
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Blacksmith Ryon";
                 dia.text="Isn't it such a nice day ? It would be soothing for me to get some break, do you have some time to give me a hand ?";
                 que.text="TELL ME MORE!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Blacksmith Ryon";
                 dia.text=" Thanks for helping !";
                 que.text="OK";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Blacksmith Ryon";
                 dia.text=" You are still alive ! Did you find my steel bar ?";
                 que.text="YES";
             }
-            else if(ply.quest[l]==3)
+            else if(ply.quest[questcode]==3)
             {
                 name0.text="Blacksmith Ryon";
                 dia.text="If it weren't for you, i would still be in trouble with transporting my materials.";
@@ -433,25 +434,25 @@
         }
         if (ply.interacted_npc=="man_armormarket")
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Merchant Ksuga";
                 dia.text="Ah, merchanting is one of the most lucrative ways for money making. Sadly i have been having trouble with it, would you mind giving me a hand?";
                 que.text="OF COURSE!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Merchant Ksuga";
                 dia.text=" I am glad you are still alive !";
                 que.text="OK";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Merchant Ksuga";
                 dia.text=" Please tell me it is good news !";
                 que.text="IT IS !";
             }
-            else if(ply.quest[l]==3)
+            else if(ply.quest[questcode]==3)
             {
                 name0.text="Merchant Ksuga";
                 dia.text="I am trying my best as a merchant.";
@@ -460,25 +461,25 @@
         }
         if (ply.interacted_npc=="man_farmer")
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Old Farmer Ganobe";
                 dia.text="It's almost time to start seeding for this year, but we have a problem here, would you mind to help us?";
                 que.text="TELL ME MORE!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Old Farmer Ganobe";
                 dia.text="That vase holds huge amount of seeds !";
                 que.text="OK";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Old Farmer Ganobe";
                 dia.text="Here you are ! What happened ?";
                 que.text="FOUND IT!";
             }
-            else if(ply.quest[l]==3)
+            else if(ply.quest[questcode]==3)
             {
                 name0.text="Old Farmer Ganobe";
                 dia.text="Farming may seem easy job to choose, but it requires so much devotion and patience.";
@@ -487,25 +488,25 @@
         }
         if (ply.interacted_npc=="woman_harvester")
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Aiome";
                 dia.text="Hey you ! I need your help, please i promise i will reward you.";
                 que.text="ALRIGHT!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Aiome";
                 dia.text="I really need that book.";
                 que.text="OK";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Aiome";
                 dia.text="Here you are ! What happened ?";
                 que.text="HERE IT IS!";
             }
-            else if(ply.quest[l]==3)
+            else if(ply.quest[questcode]==3)
             {
                 name0.text="Aiome";
                 dia.text="Please leave me alone, i am reading my favorite book.";
@@ -514,25 +515,25 @@
         }
         if (ply.interacted_npc=="man_gmaster")
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Okami";
                 dia.text="Ah... young people of this generation are cancer. Do you have some time to listen real struggle, kid ?";
                 que.text="EH, OK";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Okami";
                 dia.text="I was 6 when i first murdered someone. Bandits plundered our village and i saw my mother sliced into two pieces in one sword-swing. Then i decided to learn how to do it.";
                 que.text="OH, AND?";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Okami";
                 dia.text="You are late...";
                 que.text="SORRY, HERE";
             }
-            else if(ply.quest[l]==3)
+            else if(ply.quest[questcode]==3)
             {
                 name0.text="Master Okami";
                 dia.text="Listen carefully, there is no silience on this world. This is a curse, for our existence.";
@@ -543,25 +544,25 @@
 
         if (ply.interacted_npc=="woman_shepherd")
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Shepherd Henna";
                 dia.text="Since my husband passed away, i am responsible of all these farming work as an old woman... Would you mind to help?";
                 que.text="YES, YEAH";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Shepherd Henna";
                 dia.text="GRRAAH ! Why you are here kiddo !? Be useful and go get that mushroom, otherwise i won't be able to do all this work... please...";
                 que.text="SORRY, EH";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Shepherd Henna";
                 dia.text="Oh, you are here, please tell me you found it.";
                 que.text="I FOUND IT!";
             }
-            else if(ply.quest[l]==3)
+            else if(ply.quest[questcode]==3)
             {
                 name0.text="Shepherd Henna";
                 dia.text="Farming may seem relaxing , actually it does but... once you are old to do hard part of it , your whole life gets worse than ever.";
@@ -570,25 +571,25 @@
         }
         if (ply.interacted_npc=="man_niceguy")
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Zan the Silent";
                 dia.text="Hey, listen, listen the nature, everything sounds relaxing but, for me something is missing...";
                 que.text="WHAT IS IT?";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Zan the Silent";
                 dia.text="Most of the time , an animal will be a better friend for you than humans. Humans just bring trouble.";
                 que.text="HMM..";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Zan the Silent";
                 dia.text="My blue bird... Is it... alive ? Where is it?";
                 que.text="SORRY";
             }
-            else if(ply.quest[l]==3)
+            else if(ply.quest[questcode]==3)
             {
                 name0.text="Zan the Silent";
                 dia.text="Does being silent seemed easy to you ? Sometimes, it is most hard thing to do, times like just you need to, you must to, but you can not...";
@@ -597,25 +598,25 @@
         }
         if (ply.interacted_npc=="woman_rich")
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Enini";
                 dia.text="Oh hi, do you know that we own half of this village ? oh.. ? whatever, we are having an issue with those pests around, will you work for me ? Of course you will get paid.";
                 que.text="I WILL DO IT!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Enini";
                 dia.text="Ratkets are pure trouble !";
                 que.text="HMM..";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Enini";
                 dia.text="Good news , ratkets went away. You did it , i know it...";
                 que.text="RIGHT!";
             }
-            else if(ply.quest[l]==3)
+            else if(ply.quest[questcode]==3)
             {
                 name0.text="Enini";
                 dia.text="Ahh.. since we own most of the farm areas and buildings of this village, i have no worries about my children's future.";
@@ -624,25 +625,25 @@
         }
         if (ply.interacted_npc=="woman_healer")
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Healer Vecce";
                 dia.text="Hello. I am working as a healer here, which gives me hard time sometimes. Since i am busy ,can you do me a favor ?";
                 que.text="YES I CAN!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Healer Vecce";
                 dia.text="Poor birdigs, everything is for science...";
                 que.text="HMM..";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Healer Vecce";
                 dia.text="Did you collect them?";
                 que.text="YEAH!";
             }
-            else if(ply.quest[l]==3)
+            else if(ply.quest[questcode]==3)
             {
                 name0.text="Healer Vecce";
                 dia.text="Being healer is not an ordinary job. I hope you understand this.";
@@ -651,25 +652,25 @@
         }
         if (ply.interacted_npc=="man_rik")
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Rik the Alcoholic";
                 dia.text="Ya kid ! Wanne- *hic* listen ma stori ?";
                 que.text="YES I DO!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Rik the Alcoholic";
                 dia.text="Drin- *hic* ain't cheap kid!";
                 que.text="MHM";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Rik the Alcoholic";
                 dia.text="Goo- *hic* news eh?";
                 que.text="YEAH!";
             }
-            else if(ply.quest[l]==3)
+            else if(ply.quest[questcode]==3)
             {
                 name0.text="Rik the Alcoholic";
                 dia.text="Good drinks are alwayz expens- *hic*.";
@@ -678,25 +679,25 @@
         }
         if (ply.interacted_npc=="man_tail")
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Tail";
                 dia.text="This bookmark, dry blue flower, was a gift from my love.. Wanna listen my whole story? ";
                 que.text="OFCOURSE!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Tail";
                 dia.text="Ratacula is unable to live under light.";
                 que.text="OH...";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Tail";
                 dia.text="You are still standing as a single piece. Impressing. What about Ratacula?";
                 que.text="KILLED HIM!";
             }
-            else if(ply.quest[l]==3)
+            else if(ply.quest[questcode]==3)
             {
                 name0.text="Tail";
                 dia.text="Worst thing about life is 'love'... It is source of both hapiness and sorrow. I wish it didn't exist.";
@@ -705,25 +706,25 @@
         }
         if (ply.interacted_npc=="man_blacksmith2")
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Blacksmith Izon";
                 dia.text="Yo, young man! Do you have some time for a task ? ";
                 que.text="YES I DO!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Blacksmith Izon";
                 dia.text="Gobrins are generally aggressive.";
                 que.text="AND...";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Blacksmith Izon";
                 dia.text="You look tired, i guess you were able to handle it.";
                 que.text="OFCOURSE";
             }
-            else if(ply.quest[l]==3)
+            else if(ply.quest[questcode]==3)
             {
                 name0.text="Blacksmith Izon";
                 dia.text="Smithing can be considered as an art, not everyone is capable of it.";
@@ -732,25 +733,25 @@
         }
         if (ply.interacted_npc=="man_merchant2")
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Merchant Tafek";
                 dia.text="Hello, umm, it is really hard to leave town as a merchant. Can you spare some time for a little and easy work.";
                 que.text="I CAN!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Merchant Tafek";
                 dia.text="That book is kinda important. It has secrets of armor useage.";
                 que.text="HM...";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Merchant Tafek";
                 dia.text="Oh, let me guess, you found it right?";
                 que.text="I FOUND IT!";
             }
-            else if(ply.quest[l]==3)
+            else if(ply.quest[questcode]==3)
             {
                 name0.text="Merchant Tafek";
                 dia.text="In order to become a successful seller, you need to master on useage of stuff that you are selling.";
@@ -759,25 +760,25 @@
         }
         if (ply.interacted_npc=="woman_sick")
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Jana";
                 dia.text="Oh please can you help us ? My son is dying !";
                 que.text="TELL ME!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Jana";
                 dia.text="Sheye's feather contains special ingredient";
                 que.text="HM...";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Jana";
                 dia.text="Hey, really !? DO you HAVE it?";
                 que.text="I DO !";
             }
-            else if(ply.quest[l]==3)
+            else if(ply.quest[questcode]==3)
             {
                 name0.text="Jana";
                 dia.text="Thanks for everything!";
@@ -786,25 +787,25 @@
         }
         if (ply.interacted_npc=="man_castleknight")
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Knight Rugel";
                 dia.text="It's an honour to stay here as a guard of royal blood, yet it is busy job to do. Do you have some time for extra job?";
                 que.text="I DO!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Knight Rugel";
                 dia.text="Beyets can be found at Mountain Cave, Its in the middle of Eisya, south part of the mountain.";
                 que.text="OH...";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Knight Rugel";
                 dia.text="Looks like you are done with your quest...";
                 que.text="YES !";
             }
-            else if(ply.quest[l]==3)
+            else if(ply.quest[questcode]==3)
             {
                 name0.text="Knight Rugel";
                 dia.text="Real Knight must have strong stance.";
@@ -813,25 +814,25 @@
         }
         if (ply.interacted_npc=="man_darkknight1")
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="General Reize";
                 dia.text="Those zeni-lover scums are making me sick... But we MUST participate in holy convention, it is our grand order that is given by Captain Yzrin. If you can be my hand for a while, you may get an award.";
                 que.text="YES SIR!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="General Reize";
                 dia.text="I already told you what to do...";
                 que.text="EH...";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="General Reize";
                 dia.text="Nice, there is no way for you to not do the job in this whole time.";
                 que.text="RIGHT!";
             }
-            else if(ply.quest[l]==3)
+            else if(ply.quest[questcode]==3)
             {
                 name0.text="General Reize";
                 dia.text="Once convention is over, i don't think single paladin here will be able to stay alive.";
@@ -840,25 +841,25 @@
         }
         if (ply.interacted_npc=="man_darkknight2")
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Zan the Grand Darkknight";
                 dia.text="Paladins!? peeh.. Those zeni scum ,wanna-be heroes are nothing but burden for Eisya. I need you to take this mission for not letting them doing something stupid when we are not around.";
                 que.text="ALRIGHT!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Zan the Grand Darkknight";
                 dia.text="You definetly have to destory that insane creature,";
                 que.text="HM...";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Zan the Grand Darkknight";
                 dia.text="I think that you are probably done with that mission.";
                 que.text="YES!";
             }
-            else if(ply.quest[l]==3)
+            else if(ply.quest[questcode]==3)
             {
                 name0.text="Zan the Grand Darkknight";
                 dia.text="Paladins? Lightbringer-lovers? i think it is just, DUMBS?.";
@@ -867,25 +868,25 @@
         }
         if (ply.interacted_npc=="man_paladin1")
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="General Hylan";
                 dia.text="Those barbaric and evil beings has nothing to do here, we are already on the path of truth and light, i want you to do this task while Paladins are waiting here for the holy covention.";
                 que.text="YES SIR!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="General Hylan";
                 dia.text="While i, as a General here, i needed somebody for an outside-job. I told you what to do...";
                 que.text="EH...";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="General Hylan";
                 dia.text="I am glad you fought in our side.";
                 que.text="RIGHT!";
             }
-            else if(ply.quest[l]==3)
+            else if(ply.quest[questcode]==3)
             {
                 name0.text="General Hylan";
                 dia.text="I hope King will soon realize that those so called Dark-Knights do not belong to royal community.";
@@ -895,25 +896,25 @@
 
         if (ply.interacted_npc=="man_paladin2")
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Fateris the Grand Paladin";
                 dia.text="We need recruitment since holy convention took our high-ranked member's lot of time. Would you mind to enlist ? You will be awarded.";
                 que.text="OFCOURSE!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Fateris the Grand Paladin";
                 dia.text="Both DarkKnights and Paladins are bush with the council, so this strike is our chance...";
                 que.text="HM...";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Fateris the Grand Paladin";
                 dia.text="I need to hear some good news.";
                 que.text="I DID IT!";
             }
-            else if(ply.quest[l]==3)
+            else if(ply.quest[questcode]==3)
             {
                 name0.text="Fateris the Grand Paladin";
                 dia.text="Yes, we are on the path of light. But still, there are no rules in the war.";
@@ -922,25 +923,25 @@
         }
         if (ply.interacted_npc=="man_king")
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="King Eret III";
                 dia.text="I need a hero young citizen, Would you take your life into risk and do this task for our Kingdom ?";
                 que.text="YES MY LORD?";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="King Eret III";
                 dia.text="I know it is strange to hear reality behind that crown but it is just how it is.";
                 que.text="OH...";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="King Eret III";
                 dia.text="You are qualified. I know you got that crown.";
                 que.text="RIGHT!";
             }
-            else if(ply.quest[l]==3)
+            else if(ply.quest[questcode]==3)
             {
                 name0.text="King Eret III";
                 dia.text="That tower on the mountain, it is greater than greatest danger humanity had. i gathered all knights here, because we cannot choose a side while threat is towards all human race.";
@@ -950,25 +951,25 @@
 
         if (ply.interacted_npc=="man_commander")
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Commander Vegep";
                 dia.text="Hey, young kid, i need a hand for something. It's about killing stuff, you may like it.";
                 que.text="TELL ME!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Commander Vegep";
                 dia.text="You need to be quicker about that task...";
                 que.text="EH...";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Commander Vegep";
                 dia.text="Let's guess that you are already done eh?";
                 que.text="TRUE!";
             }
-            else if(ply.quest[l]==3)
+            else if(ply.quest[questcode]==3)
             {
                 name0.text="Commander Vegep";
                 dia.text="I am here, defending the royal blood. Thanks for your extra helps.";
@@ -977,25 +978,25 @@
         }
         if (ply.interacted_npc=="woman_queen")
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Azryt the Queen";
                 dia.text="This armor is standing here for years, i can give it tou you if you can handle this quest.";
                 que.text="PLEASE!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Azryt the Queen";
                 dia.text="Was it too hard for you?";
                 que.text="EH...";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Azryt the Queen";
                 dia.text="I can't believe, but no, actually i can, your eyes tells everything.";
                 que.text="I DID IT!";
             }
-            else if(ply.quest[l]==3)
+            else if(ply.quest[questcode]==3)
             {
                 name0.text="Azryt the Queen";
                 dia.text="I am glad somebody who is in royal army good enough to take that armor from it's stand.";
@@ -1004,25 +1005,25 @@
         }
         if (ply.interacted_npc=="woman_princess")
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Princess Honne";
                 dia.text="By the name of Amael, Goddess of Devotion, would you do something for us?";
                 que.text="TELL ME!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Princess Honne";
                 dia.text="I am waiting for good news.";
                 que.text="OH...";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Princess Honne";
                 dia.text="Yes i knew it, i knew that you can do it, i prayed to gods all the time when you are gone.";
                 que.text="IT IS DONE!";
             }
-            else if(ply.quest[l]==3)
+            else if(ply.quest[questcode]==3)
             {
                 name0.text="Princess Honne";
                 dia.text="Always remember, Amael's light won't leave you alone if you don't leave praying to her.";
@@ -1031,25 +1032,25 @@
         }
         if (ply.interacted_npc=="man_hawk")
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Hawk";
                 dia.text="I am secretly guarding this castle, not having shiny armor or fancy sword doesn't mean you are weak. Wanna learn some stuff from me?";
                 que.text="YES PLEASE!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Hawk";
                 dia.text="It isn't that hard kid.";
                 que.text="EH...";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Hawk";
                 dia.text="Finally...";
                 que.text="YES!";
             }
-            else if(ply.quest[l]==3)
+            else if(ply.quest[questcode]==3)
             {
                 name0.text="Hawk";
                 dia.text="Technique is key of the battle, power is just payback of your well landings.";
@@ -1058,25 +1059,25 @@
         }
         if (ply.interacted_npc=="man_prince")
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Prince Koneh";
                 dia.text="I am not right person to carry champion's glaive. Would you give it a try ? Can you handle the Quest of Champions?";
                 que.text="I CAN!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Prince Koneh";
                 dia.text="It is just it is, go east, find the previous champion glaive then bring it back here.";
                 que.text="HM...";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Prince Koneh";
                 dia.text="DO YOU HAVE IT?";
                 que.text="I DO!";
             }
-            else if(ply.quest[l]==3)
+            else if(ply.quest[questcode]==3)
             {
                 name0.text="Prince Koneh";
                 dia.text="Use Champion Glaive to protect innocent, banish evil.";
@@ -1086,25 +1087,25 @@
 
         if (ply.interacted_npc=="man_rednecklace")
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Taleteller";
                 dia.text="Once upon a time, after the night and before the morning, sky inked in red, then Niuru's tear fall from the heaven...";
                 que.text="AND?!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Taleteller";
                 dia.text="There is a mountain, far away from here, once you find the enterance...";
                 que.text="OH...";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Taleteller";
                 dia.text="Every story must have an end...";
                 que.text="I FOUND IT!";
             }
-            else if(ply.quest[l]==3)
+            else if(ply.quest[questcode]==3)
             {
                 name0.text="Talleteller";
                 dia.text="When feathers of pegons turn into golden leaves, maybe... maybe one day young boy will be able to see what is behind the curtain.";
@@ -1113,25 +1114,25 @@
         }
         if (ply.interacted_npc=="man_chef")
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Chef Roto";
                 dia.text="Hey hey hey hey... Don't go anywhere i have a just little, single task for you, do me a favor please.";
                 que.text="ALRIGHT!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Chef Roto";
                 dia.text="As i said, it is kinda rare, but won't that hard to find it...";
                 que.text="HM...";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Chef Roto";
                 dia.text="Hey hey please tell me you have it, i need to be in a hurry about this evening's meal.";
                 que.text="GOT IT!";
             }
-            else if(ply.quest[l]==3)
+            else if(ply.quest[questcode]==3)
             {
                 name0.text="Chef Roto";
                 dia.text="Uh oh, you again... I am busy right now, let's talk after the dinner?";
@@ -1140,25 +1141,25 @@
         }
         if (ply.interacted_npc=="man_farmer2")
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Farmer Galb";
                 dia.text="I am in trouble young man... Would you mind to help me?";
                 que.text="OFCOURSE!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Farmer Galb";
                 dia.text="Please... I am hopeless about future of my farm.";
                 que.text="OH...";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Farmer Galb";
                 dia.text="I just want to hear good news from you.";
                 que.text="I HAVE IT!";
             }
-            else if(ply.quest[l]==3)
+            else if(ply.quest[questcode]==3)
             {
                 name0.text="Farmer Galb";
                 dia.text="Plants are going to grow well. Thanks for everything.";
@@ -1167,25 +1168,25 @@
         }
         if (ply.interacted_npc=="woman_shepherd2")
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Shepherd Nanem";
                 dia.text="Ey kiddo, Isn't it such another nice day in Eisya? Sadly, i am having an issue with my sheep herd, will you help me?";
                 que.text="I CAN!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Shepherd Nanem";
                 dia.text="One sheep is missing... that would cause drastic decrease to my income.";
                 que.text="EH...";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Shepherd Nanem";
                 dia.text="Ahaaa! you found it right?";
                 que.text="RIGHT!";
             }
-            else if(ply.quest[l]==3)
+            else if(ply.quest[questcode]==3)
             {
                 name0.text="Shepherd Nanem";
                 dia.text="I have never seen snow in Eisya, my sheep herd reminds me snow from the north pass.";
@@ -1194,25 +1195,25 @@
         }
         if (ply.interacted_npc=="man_mert")
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Mert";
                 dia.text="Hello, if you are interested, i have a special quest for you, but it is also extremely hard to do. What do you say?";
                 que.text="TELL ME!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Mert";
                 dia.text="I can't tell you her name, because i have *reasons*.";
                 que.text="PFFT!";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Mert";
                 dia.text="So, you met her right? WOOOAAH my heart is going to break out from my chest!!!";
                 que.text="I SAW HER!";
             }
-            else if(ply.quest[l]==3)
+            else if(ply.quest[questcode]==3)
             {
                 name0.text="Mert";
                 dia.text="I wanted to be a warrior, just so as to reach her. But if she doesn't want me there, i can just wait for night time to see her in my dreams.";
@@ -1221,25 +1222,25 @@
         }
         if (ply.interacted_npc=="man_lenosan")
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Leno";
                 dia.text="So, you were experienced enough to pass through the first gate, are you also experienced enough to slay the slaughter?";
                 que.text="WHAT?";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Leno";
                 dia.text="If you already cleared your mission for this floor, you pass to the next and last one.";
                 que.text="HMM..";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Leno";
                 dia.text="Hey you, you really did it?.. Eww what a neat job!!";
                 que.text="I DID IT!";
             }
-            else if(ply.quest[l]==3)
+            else if(ply.quest[questcode]==3)
             {
                 name0.text="Leno";
                 dia.text="You just beat one of the toughest person alive, be careful next time. ";
@@ -1551,7 +1552,7 @@
         }
         // The job button is shown for any nonzero job, not only the three kinds named beside the
         // field. shopwindow handles job values 1 to 6.
-        if(k==0)
+        if(job==0)
         {
             activejob.transform.localScale=new Vector3(0,0,0);
         }
@@ -1559,11 +1560,11 @@
         {
             activejob.transform.localScale=new Vector3(1,1,1);
         }
-        if(l==-1)
+        if(questcode==-1)
         {
             activequest.transform.localScale=new Vector3(0,0,0);
         }
-        else if(l==100)
+        else if(questcode==100)
         {
             if(mainbar==true){activequest.transform.localScale=new Vector3(1,1,1);}
             else{activequest.transform.localScale=new Vector3(0,0,0);}
@@ -1572,7 +1573,7 @@
         else
         {
             // A side quest's button stays visible until its state reaches 3.
-            if(ply.quest[l]!=3)
+            if(ply.quest[questcode]!=3)
             {
                 activequest.transform.localScale=new Vector3(1,1,1);
             }
@@ -1583,52 +1584,52 @@
         }
         // The standing check applies only while the quest isn't completed. A refusal overwrites
         // the dialogue and hides the quest button.
-        if(j!=0&&ply.quest[l]!=3)
+        if(limit!=0&&ply.quest[questcode]!=3)
         {
             bool ext=GameObject.Find(ply.interacted_npc).GetComponent<NPC>().extreme;
             // In the normal mode the limit is a ceiling on how far the player may lean toward the
-            // other side. For example, with j = -300, a behaviour of -400 is refused with "over
-            // %30 Evil", while -200 passes. With j = 300, any behaviour above 300 is refused as
+            // other side. For example, with limit -300, a behaviour of -400 is refused with "over
+            // %30 Evil", while -200 passes. With limit 300, any behaviour above 300 is refused as
             // too good.
             if(ext==false)
             {
-               if(j<0)
+               if(limit<0)
                {
                   // The percentages shown are the raw values divided by 10 with integer division.
                   // For example, -1*(-305)/10 shows as 30.
-                  if(j>ply.behaviour)
+                  if(limit>ply.behaviour)
                   {
-                    dia.text="Sorry, you are too evil for me, we can't cooperate. Come back when you are nicer...\n You are over %"+ -1*j/10+" Evil \n Current Behaviour : ( %"+ (-1*ply.behaviour/10).ToString()+" Evil )";
+                    dia.text="Sorry, you are too evil for me, we can't cooperate. Come back when you are nicer...\n You are over %"+ -1*limit/10+" Evil \n Current Behaviour : ( %"+ (-1*ply.behaviour/10).ToString()+" Evil )";
                     activequest.transform.localScale=new Vector3(0,0,0);
                   }
                }
-               else if(j>0)
+               else if(limit>0)
                {
-                  if(j<ply.behaviour)
+                  if(limit<ply.behaviour)
                   {
-                    dia.text="Sorry, you are too nice for me, we can't cooperate. Come back when you are viler...\n You are over %"+ j/10+" Good \n Current Behaviour : ( %"+ (ply.behaviour/10).ToString()+" Good )";
+                    dia.text="Sorry, you are too nice for me, we can't cooperate. Come back when you are viler...\n You are over %"+ limit/10+" Good \n Current Behaviour : ( %"+ (ply.behaviour/10).ToString()+" Good )";
                     activequest.transform.localScale=new Vector3(0,0,0);
                   } 
                } 
             }
             else
             {
-               if(j<0)
+               if(limit<0)
                {
-                  if(j<ply.behaviour)
+                  if(limit<ply.behaviour)
                   {
-                     dia.text="I have nothing to do with you since you are not 'EVIL' enough. \n You are under %"+ -1*j/10+" Evil ";
+                     dia.text="I have nothing to do with you since you are not 'EVIL' enough. \n You are under %"+ -1*limit/10+" Evil ";
                      if(ply.behaviour>0){dia.text+= "\n Current Behaviour : ( %"+ (ply.behaviour/10).ToString()+" Good )";}
                      else if(ply.behaviour<0){dia.text+=  "\n Current Behaviour : ( %"+ (-1*ply.behaviour/10).ToString()+" Evil )";}
                      else{dia.text+=  "Current Behaviour : INDEPENDENT ";}
                      activequest.transform.localScale=new Vector3(0,0,0);
                   }
                }
-               else if(j>0)
+               else if(limit>0)
                {
-                  if(j>ply.behaviour)
+                  if(limit>ply.behaviour)
                   {
-                     dia.text="I have nothing to do with you since you are not 'GOOD' enough. \n You are under %"+ j/10+" Good ";
+                     dia.text="I have nothing to do with you since you are not 'GOOD' enough. \n You are under %"+ limit/10+" Good ";
                      if(ply.behaviour>0){dia.text+= "\n Current Behaviour : ( %"+ (ply.behaviour/10).ToString()+" Good )";}
                      else if(ply.behaviour<0){dia.text+=  "\n Current Behaviour : ( %"+ (-1*ply.behaviour/10).ToString()+" Evil )";}
                      else{dia.text+=  "Current Behaviour : INDEPENDENT ";}
@@ -1648,31 +1649,31 @@
     public void taskwindow()
     {
         activejob.transform.localScale=new Vector3(0,0,0);
-        int l;
-        // If the interacted NPC's object cannot be found, l becomes -1. Then no branch below
-        // matches and the button is left with no listeners.
+        int questcode;
+        // If the interacted NPC's object cannot be found, questcode becomes -1. Then no branch
+        // below matches and the button is left with no listeners.
         if(GameObject.Find(ply.interacted_npc)!=null)
         {
-            l=GameObject.Find(ply.interacted_npc).GetComponent<NPC>().questcode;
+            questcode=GameObject.Find(ply.interacted_npc).GetComponent<NPC>().questcode;
         }
         else
         {
-            l=-1;
+            questcode=-1;
         }
         // getquest reads the slot from adress, because button listeners take no arguments.
-        adress=l;
+        adress=questcode;
         // All listeners are dropped first so that exactly one action is attached after this point.
         openquest.onClick.RemoveAllListeners();
-        if(l==0)
+        if(questcode==0)
         {
             
-             if(ply.quest[l]==10)
+             if(ply.quest[questcode]==10)
              {
                  name0.text="Mysterious Man";
                  dia.text="Seems like you are not experienced enough to pass.";
                  activequest.transform.localScale=new Vector3(0,0,0);
              }
-             else if(ply.quest[l]==11)
+             else if(ply.quest[questcode]==11)
              {
                 // Before a scene change, the loading screen is shown and the window closed. Immun
                 // is set on the player for the transition before LoadScene is called.
@@ -1682,16 +1683,16 @@
                 SceneManager.LoadScene("zc1");
              }
         }
-        else if(l==1)
+        else if(questcode==1)
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Ghoulish Man";
                 dia.text="Khre'n Th'so na'bi pye. Rg'ya mi'yak ne'en ! KU'NU NA BI'BES LK'SHA ONA'MI MEZ !";
                 que.text="OK";
                 openquest.onClick.AddListener(getquest);
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 GameObject.Find("LOADING_SCREEN").transform.localScale=new Vector3(1f,1f,1f);
                 closewindow();
@@ -1699,23 +1700,23 @@
                 SceneManager.LoadScene("zc2");
             }
         }
-        else if(l==2)
+        else if(questcode==2)
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Blacksmith Ryon";
                 dia.text="Yesterday, a Gobro's men stole my steel bar when i was travelling between village and north-east Eisya. You can make my day by finding that steel bar. Can you handle this? ";
                 openquest.onClick.AddListener(getquest);
                 que.text="IT'S ALRIGHT";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Blacksmith Ryon";
                 dia.text="I met those Gobrins at north-east Eisya, goodluck to you! ";
                 openquest.onClick.AddListener(closewindow);
                 que.text="THANKS";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Blacksmith Ryon";
                 dia.text="Thanks for the help, here, using half of that steel bar, i managed to craft a 'Steel Klinge', i hope it can be useful for you ! ";
@@ -1730,23 +1731,23 @@
                 complatequest();
             }
         }
-        else if(l==3)
+        else if(questcode==3)
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Merchant Ksuga";
                 dia.text="Last year, i bought most expensive armour from eastern silk-road merchants, and one day a warrior from eisya wanted to rent this armour... He got killed by gray slaves a month ago, you need to go to graveyard and find my armour !";
                 openquest.onClick.AddListener(getquest);
                 que.text="I WILL DO IT!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Merchant Ksuga";
                 dia.text="Graveyard is at South-East of Eisya, goodluck ! ";
                 openquest.onClick.AddListener(closewindow);
                 que.text="THANKS";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Merchant Ksuga";
                 dia.text="I thought you wont come back, haha ! This expensive armour is mostly decorative. Here, a shining, new and useful armour for you , nice job !";
@@ -1758,23 +1759,23 @@
                 complatequest();
             }
         }
-        else if(l==4)
+        else if(questcode==4)
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Old Farmer Ganobe";
                 dia.text="After I and my family left the Grand Castle, a pack of hedgewofs tried to attack us. In the middle of fuss - i guess a spot near the Temple which is at South part of Eisya- we lost one of our vase which was holding most of our seeds. Will you go there and look for it? ";
                 openquest.onClick.AddListener(getquest);
                 que.text="NO PROBLEM!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Old Farmer Ganobe";
                 dia.text="South Eisya, red flowers and the Temple are there.";
                 openquest.onClick.AddListener(closewindow);
                 que.text="OK";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Old Farmer Ganobe";
                 dia.text="I personally, think that you are going to be hero someday, take this, will help you in your adventure.";
@@ -1787,23 +1788,23 @@
                 complatequest();
             }
         }
-        else if(l==5)
+        else if(questcode==5)
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Prince Koneh";
                 dia.text="There is another champion glaive in the Eisya. You just have to find it by yourself, only thing i can say is, go east. If you can find it, bring it back here and change it with new one.";
                 openquest.onClick.AddListener(getquest);
                 que.text="OKAY!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Prince Koneh";
                 dia.text="You should find it by yourself... Sorry.";
                 openquest.onClick.AddListener(closewindow);
                 que.text="MMM...";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Prince Koneh";
                 dia.text="I am not gonna ask how did you find it. You got it , so you deserve this. Here, glaive for the real champion!";
@@ -1816,23 +1817,23 @@
             }
         }
 
-        else if(l==7)
+        else if(questcode==7)
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Aiome";
                 dia.text="Few days ago, loud fight started at the INN while i was reading my favorite book, so i decided to go somewhere out of this village and silent. Sadly, i don't remember where i lost it but i was not that far away from the village. Can you find my book please?";
                 openquest.onClick.AddListener(getquest);
                 que.text="YES I CAN!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Aiome";
                 dia.text="It must be somewhere near the village, i remember i just leave the village and didn't go too far away.";
                 openquest.onClick.AddListener(closewindow);
                 que.text="OH OKAY";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Aiome";
                 dia.text="Haha ! This is my favorite book. Umm, i don't have any gold or item sorry. But i can read a story from the book to you, this part is about a warrior who killed 10 Skeleths in a row. I guess this will be good experience for you !";
@@ -1847,23 +1848,23 @@
                 complatequest();
             }
         }
-        else if(l==8)
+        else if(questcode==8)
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Okami";
                 dia.text="I have been fighting and looting for all the time, but now i am too old for all those things. I am broke and i need something that i throw over north part of eisya long ago. It is something like a 'cup', golden cup. Can you bring it to me? I can teach you a new sword technique!";
                 openquest.onClick.AddListener(getquest);
                 que.text="ALRIGHT!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Okami";
                 dia.text="I made all my money with my blade since then. Only i can offer you is this 'Wild Slash' skill. North Eisya, there must be a cave there, i throw that golden cup around that place.";
                 openquest.onClick.AddListener(closewindow);
                 que.text="OH OKAY";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Okami";
                 dia.text="This was just a small part of my loot at that time. I needed to throw it away because my bag was already filled with things that are much more valueable than gold... As i promised will teach you the skill. * EXPLAINS THE TECHNIQUE * ";
@@ -1876,23 +1877,23 @@
                 complatequest();
             }
         }
-        else if(l==6)
+        else if(questcode==6)
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Shepherd Henna";
                 dia.text="I am too old that sickness never goes off from me... Because I am only one left to do this job, i need a cure, i heard there is a mushroom at North part of Eisya, i just want to believe this is real, please do this forme, i will reward you!";
                 openquest.onClick.AddListener(getquest);
                 que.text="ALRIGHT!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Shepherd Henna";
                 dia.text="oh... Rumors about that mushroom did not really seem real to me at the first, but since i am helpless, i need it. North part of Eisya, deep in the woods";
                 openquest.onClick.AddListener(closewindow);
                 que.text="OH OKAY";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Shepherd Henna";
                 dia.text="Wait, this is it! This is absolutely the rare mushroom! I must give it a try... * Makes a medicine *... .... I feel better than ever, thanks and your reward is an ability, Ability that will make you much more healthy, and it lasts until you die! ";
@@ -1909,23 +1910,23 @@
                 complatequest();
             }
         }
-        else if(l==9)
+        else if(questcode==9)
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Zan the Silent";
                 dia.text="My bird, i have a blue bird, it has the most relaxing sound you can ever hear... It's not around me now, i don't know what happened, a villager said it was flying around south-east part of Eisya recently, could you go there and find it?";
                 openquest.onClick.AddListener(getquest);
                 que.text="I CAN !";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Zan the Silent";
                 dia.text="South-East Eisya, this was it, what villager said...";
                 openquest.onClick.AddListener(closewindow);
                 que.text="OH OKAY";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Zan the Silent";
                 dia.text="OH NO! no! no!...i am sorry... i should have been taking care of you. I will bury it under the tree it was living on... I have no gold , only thing i can give will be telling you stories with my blue bird..this will be good experience for you. *TELLS THE STORY*";
@@ -1938,23 +1939,23 @@
                 complatequest();
             }
         }
-        else if(l==10)
+        else if(questcode==10)
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Taleteller";
                 dia.text="Only the brave one can walk inside the mountain, and only the smart one can find the golden key, key that may open even most locks that are forgotten.";
                 openquest.onClick.AddListener(getquest);
                 que.text="OH! GOT IT";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Taleteller";
                 dia.text="Sink into the middle, then look for the lock opener. ";
                 openquest.onClick.AddListener(closewindow);
                 que.text="UHH...";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Taleteller";
                 dia.text="You, found out the mistery, now it is time for you to find your trophy.";
@@ -1965,23 +1966,23 @@
                 complatequest();
             }
         }
-        else if(l==11)
+        else if(questcode==11)
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Rik the Alcoholic";
                 dia.text="Thoz prices are so hig- *hic* and ai em almos- *hic* broke. I need ya to go to castl- *hic* and find ma drink barrel, then brin it to me eh?";
                 openquest.onClick.AddListener(getquest);
                 que.text="ALRIGHT!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Rik the Alcoholic";
                 dia.text="I told ya kid , gran- *hic* castle, it's where ma drin-*hic* barrel is at.";
                 openquest.onClick.AddListener(closewindow);
                 que.text="OKAY";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Rik the Alcoholic";
                 dia.text="Woaaaaaaah ! tes dirnk wil be enuh for me for monts (* he tries to talk while drinking*). And uh eeere kid, take a sip, this will giv you agility whic will make ya faster then eva! ";
@@ -1995,23 +1996,23 @@
                 complatequest();
             }
         }
-        else if(l==12)
+        else if(questcode==12)
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Merchant Tafek";
                 dia.text="I need that book called 'Undead Armor', the book has skull emboss on it's cover. I forgot it at Gray Tower while talking to one of Mysterious old guys. I guess i forgot it on middle floor of castle. Can you go there and bring it to me? Middle floor also requires level 30. ";
                 openquest.onClick.AddListener(getquest);
                 que.text="I CAN DO IT!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Merchant Tafek";
                 dia.text="Gray Tower is at West Eisya, Everyone knows the castle but no one knows what is happening there actually.";
                 openquest.onClick.AddListener(closewindow);
                 que.text="ALRIGHT";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Merchant Tafek";
                 dia.text="You, THANK YOU!, Rather than giving you gold or an item, i will give you something that has permanent effect, i will read a part from the book, don't tell anyone but with learning this, you will use your armor better! *READS THE BOOK FOR YOU* ";
@@ -2028,23 +2029,23 @@
             }
         }
 
-        else if(l==13)
+        else if(questcode==13)
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Chef Roto";
                 dia.text="Mmm.. This needs to be done quickly. I need a rare type of flower pack, which contains all red,blue and green flowers once. This rare thing can be found at south Eisya, near the temple. I need you to find it and bring it to me. It's missing piece for my special aroma.";
                 openquest.onClick.AddListener(getquest);
                 que.text="OKAY!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Chef Roto";
                 dia.text="Please be quick, It is at south Eisya, somewhere near the temple.";
                 openquest.onClick.AddListener(closewindow);
                 que.text="UNDERSTAND!";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Chef Roto";
                 dia.text="Aha! Those are rare flowers! T-H-A-N-K Y-O-U ! .. Really, thanks and thanks again you saved the dinner! I want you to take a bite from this flower-flavoured cake, it will enhance your immune system !";
@@ -2059,23 +2060,23 @@
             }
         }
 
-        else if(l==14)
+        else if(questcode==14)
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Farmer Galb";
                 dia.text="Sources ran out of water, i need you to go to the Eisya Village and take one buck of water from the water well.";
                 openquest.onClick.AddListener(getquest);
                 que.text="ALRIGHT!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Farmer Galb";
                 dia.text="You need to go to the Village and take a single buck of water from the water well.";
                 openquest.onClick.AddListener(closewindow);
                 que.text="RIGHT!";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Farmer Galb";
                 dia.text="I can't really express how thankful i am. Sadly, i have nothing to give. Still i can teach you how to use water on plants efficently, this will be some experience for you!";
@@ -2089,23 +2090,23 @@
             }
         }
 
-        else if(l==15)
+        else if(questcode==15)
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Shepherd Nanem";
                 dia.text="My third sheep is missing, i can't leave my herd here, can't you just look around and bring it to me?";
                 openquest.onClick.AddListener(getquest);
                 que.text="YES I CAN!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Shepherd Nanem";
                 dia.text="It must be somewhere near, it cannot go too far away.";
                 openquest.onClick.AddListener(closewindow);
                 que.text="OKAY";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Shepherd Nanem";
                 dia.text="Hey, you found it! Ha ha you are hero of the day, and here is your payment!";
@@ -2118,23 +2119,23 @@
                 complatequest();
             }
         }
-        else if(l==16)
+        else if(questcode==16)
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Mert";
                 dia.text="I made those portraits of her, and yes they are top tier quality but that doesn't matter if she is not going to like them. I just want you to find her at wherever she is.";
                 openquest.onClick.AddListener(getquest);
                 que.text="EH? OKAY.";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Mert";
                 dia.text="Okay here is the tip, you can find her by looking to the portraits that i gave to you.";
                 openquest.onClick.AddListener(closewindow);
                 que.text="EHH...";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Mert";
                 dia.text="Really... so she doesn't want me there... I just wanted to be in her life in any way. If this is the case... I don't need to train to reach her anymore. Here take my sword, sorry for trouble.";
@@ -2146,23 +2147,23 @@
                 complatequest();
             }
         }
-        else if(l==17)
+        else if(questcode==17)
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Enini";
                 dia.text="One word, 'Ratkets'... and they are everywhere ! I heard from one of the villagers that only way to make them go away from civilizated places is killing them at their habbitat so they won't bother humans again. Can you kill 20 of them please?";
                 openquest.onClick.AddListener(getquest);
                 que.text="I CAN !";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Enini";
                 dia.text="Since rackon's are primary problem for our village, ratkets are secondary, after passing groups of rackons , ratkets can be found there.";
                 openquest.onClick.AddListener(closewindow);
                 que.text="ALRIGHT";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Enini";
                 dia.text="You may have a future as a warrior kid, but remember, being rich is not about pure hardwork, you need to predict your life, and assuming your prediction will be right thing to do, take yourself into risks. Here's your prize for your 'pure hardwork'.";
@@ -2175,23 +2176,23 @@
                 complatequest();
             }
         }
-        else if(l==18)
+        else if(questcode==18)
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Healer Vecce";
                 dia.text="I am working on a cure for poison. What i need is 3 birdig feathers. I am sorry for saying this but, you need to beat 3 birdigs for that. ";
                 openquest.onClick.AddListener(getquest);
                 que.text="I CAN DO IT!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Healer Vecce";
                 dia.text="Birdigs can be found at any direction when you leave the village, but don't confuse it with wild birdigs, their feather is not for poison cure.";
                 openquest.onClick.AddListener(closewindow);
                 que.text="ALRIGHT";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Healer Vecce";
                 dia.text="Aaah i am glad you did it, even if i wasn't busy, i won't be able to find those feather. Thanks again ! Here, some potions for you!";
@@ -2205,23 +2206,23 @@
                 complatequest();
             }
         }
-         else if(l==19)
+         else if(questcode==19)
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Tail";
                 dia.text="She was nicest girl i have ever met in my life but one day she wanted to go to the Evergreen Forest alone at midnight and she got killed by a 'Lightless' called Ratacula when she was collecting mushrooms there. Ratacula's cave is at north Eisya. I want you to take my revenge!";
                 openquest.onClick.AddListener(getquest);
                 que.text="OKAY!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Tail";
                 dia.text="Ratacula lives under-ground. His cave is at northest part of Eisya. be careful.";
                 openquest.onClick.AddListener(closewindow);
                 que.text="ALRIGHT!";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Tail";
                 dia.text="I am grateful, revenge won't make her comeback but it is better to know Ratacula can't breathe anymore. I have nothing to pay. But don't worry, I know a secret technique, this will help you in midbattle * EXPLAINS THE TECHNIQUE * ";
@@ -2234,23 +2235,23 @@
                 complatequest();
             }
         }
-        else if(l==20)
+        else if(questcode==20)
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Blacksmith Izon";
                 dia.text="Gobrins are just bandits, but as for merchants and crafters like me, its pretty hard to do your job where bandits hang on. I need you to kill 8 Gobrin Knights so as to show who is boss in Eisya!";
                 openquest.onClick.AddListener(getquest);
                 que.text="I UNDERSTAND!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Blacksmith Izon";
                 dia.text="Gobrin Knights are wandering around North-East part of Eisya. Their base is also there but it is dangerous to jump into their base. I just want you to beat ones that are standing at outside.";
                 openquest.onClick.AddListener(closewindow);
                 que.text="ALRIGHT";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Blacksmith Izon";
                 dia.text="That was not a task that would fit for weak people. I knew you could do it because i sensed your powerful aura. Here, this is for you...";
@@ -2264,23 +2265,23 @@
             }
         }
 
-        else if(l==21)
+        else if(questcode==21)
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Jana";
                 dia.text="He is in this condition for months... Only thing that can cure him is feather of Sheye. You need to go to the temple which is located at south Eisya. ";
                 openquest.onClick.AddListener(getquest);
                 que.text="OKAY!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Jana";
                 dia.text="Sheye uses crystal attack and fuys are guarding her, South Eisya, you can find her temple there!";
                 openquest.onClick.AddListener(closewindow);
                 que.text="ALRIGHT!";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Jana";
                 dia.text="You, you are a hero! I have nothing to give you but, let me remove those boxes there, there is an old chest in our garden. I guess something from my grand-grand father is in it. Thats best i can do for you. ";
@@ -2292,23 +2293,23 @@
             }
         }
 
-        else if(l==22)
+        else if(questcode==22)
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Knight Rugel";
                 dia.text="Staying here all the time, i have literally no time for banishing the evil. I need you to go Mountain Cave, and kill 30 Beyets.";
                 openquest.onClick.AddListener(getquest);
                 que.text="ALRIGHT!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Knight Rugel";
                 dia.text="As I told you, south part of the mountain, there is an enterance to the Mountain Cave. Go there and punish the evil.";
                 openquest.onClick.AddListener(closewindow);
                 que.text="GOT IT!";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Knight Rugel";
                 dia.text="You have the spirit ! As an award, I will give you the secret of being a grand knight! This is... KNIGHT'S STANCE !!!! *EXPLAINS THE TECHNIQUE* ";
@@ -2323,23 +2324,23 @@
             }
         }
 
-        else if(l==23)
+        else if(questcode==23)
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="General Reize";
                 dia.text="We need to keep our raids towards light-sided fools, I want you to go to the temple and defeat 50 Fuys. Temple is at South Eisya.";
                 openquest.onClick.AddListener(getquest);
                 que.text="GOT IT!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="General Reize";
                 dia.text="Temple, you can find Fuys there. South Eisya is the location of that place.";
                 openquest.onClick.AddListener(closewindow);
                 que.text="ALRIGHT!";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="General Reize";
                 dia.text="Hmm.. good job kid. You are worthy enough to carry our blade of the Dark Knight. Here, this is the way i show my sincerity.";
@@ -2352,23 +2353,23 @@
             }
         }
 
-        else if(l==24)
+        else if(questcode==24)
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Zan the Grand Darkknight";
                 dia.text="There is a passage at east part of Eisya, once you reach, you may see an evergreen forest there. I want you to kill the creature called 'Evairy' in that forest.";
                 openquest.onClick.AddListener(getquest);
                 que.text="UNDERSTAND!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Zan the Grand Darkknight";
                 dia.text="Passage is at East-Eisya, Evairy is a zeni-type creature that should get VANISHED!";
                 openquest.onClick.AddListener(closewindow);
                 que.text="GOT IT!";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Zan the Grand Darkknight";
                 dia.text="Well-done. Nothing more to say, just keep working in our side. One day you may meet our boss , Captain Yzrin the ZeniSlayer. Actually except our General Reizen, nobody has seen his face yet.";
@@ -2381,23 +2382,23 @@
             }
         }
 
-        else if(l==25)
+        else if(questcode==25)
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="General Hylan";
                 dia.text="This is important for Paladin community. I want you to destroy 30 Skeleths, they are lightless creatures deformed from human corpses, you can find them at graveyard, South-East Eisya. ";
                 openquest.onClick.AddListener(getquest);
                 que.text="GOT IT!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="General Hylan";
                 dia.text="Graveyard is at south-east Eisya, i want you to destory 30 Skeleths.";
                 openquest.onClick.AddListener(closewindow);
                 que.text="ALRIGHT!";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="General Hylan";
                 dia.text="I guess you have adequate capability to fight in our side. Hm... Take this sword as a welcome. I hope you continue working with Paladins.";
@@ -2410,23 +2411,23 @@
             }
         }
 
-        else if(l==26)
+        else if(questcode==26)
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Fateris the Grand Paladin";
                 dia.text="There is a famous creature called Ratacula, it is one of the most dangerous creatures on Eisya. Someone has to slay him, go to North-Eisya, enter the cavern and kill Ratacula! ";
                 openquest.onClick.AddListener(getquest);
                 que.text="ALRIGHT!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Fateris the Grand Paladin";
                 dia.text="Ratacula lives at North-Eisya, kill that monster as quick as possible before something bad happens to innocent people.";
                 openquest.onClick.AddListener(closewindow);
                 que.text="OKAY!";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Fateris the Grand Paladin";
                 dia.text="Here's your prize. Did you ever think about joining Paladins? If you work harder for us, you may meet Captain Enalus the Lightbringer. Every beginner must have 'Reborn under the Light' ceremony with supervising of Enalus.";
@@ -2439,23 +2440,23 @@
             }
         }
 
-        else if(l==27)
+        else if(questcode==27)
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="King Eret III";
                 dia.text="The Golden Crown was worn by King Eret II. Since his dead-body deformed into a lightless creature, Kingeleton, we should take crown back to our castle for Eret II, my grandfather's honor. Go to graveyard, south-east Eisya.";
                 openquest.onClick.AddListener(getquest);
                 que.text="UNDERSTAND!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="King Eret III";
                 dia.text="Kingeleton, King Eret II's deformed corpse is at graveyard, graveyard is at South-Eisya.";
                 openquest.onClick.AddListener(closewindow);
                 que.text="ALRIGHT!";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="King Eret III";
                 dia.text="This is golden crown, thanks for everything. You were brave enough to enter that tomb. I have a secret house at Eisya Village, i told my worker to open the gate for you. You can find the treasure in my garden.";
@@ -2467,23 +2468,23 @@
             }
         }
 
-        else if(l==28)
+        else if(questcode==28)
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Commander Vegep";
                 dia.text="There are council preperations,so i am kinda busy, i want you to kill monster called Monstree, located at middle Eisya,can be found inside the Huge Tree.";
                 openquest.onClick.AddListener(getquest);
                 que.text="UNDERSTAND!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Commander Vegep";
                 dia.text="Monstree is causing trouble, you need to go to the Huge Tree which is located at Middle-Eisya.";
                 openquest.onClick.AddListener(closewindow);
                 que.text="MHM!";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Commander Vegep";
                 dia.text="In my view you have equal power to 10 castle guards... You have got spirit of a warrior, take this, thanks for everything.";
@@ -2496,23 +2497,23 @@
             }
         }
 
-        else if(l==29)
+        else if(questcode==29)
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Azryt the Queen";
                 dia.text="True champion must be capable of handling our main enemies, Gobrins, i want you to kill 40 Gobrin Elites, they probably can't be seen from outside. You need to find their base.";
                 openquest.onClick.AddListener(getquest);
                 que.text="ALRIGHT!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Azryt the Queen";
                 dia.text="Gobrin Elite members are probably in their base.";
                 openquest.onClick.AddListener(closewindow);
                 que.text="MHM!";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Azryt the Queen";
                 dia.text="You deserve this, champion, this armor is made with greatest materials from Eisya. I hope you use it on right path.";
@@ -2524,23 +2525,23 @@
                 complatequest();
             }
         }
-        else if(l==30)
+        else if(questcode==30)
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Princess Honne";
                 dia.text="Our basement, we used to pray there, sadly it is full of leeches now. I want you to kill 35 surimes. Can you handle this? ";
                 openquest.onClick.AddListener(getquest);
                 que.text="YES!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Princess Honne";
                 dia.text="Surimes are in our basement...";
                 openquest.onClick.AddListener(closewindow);
                 que.text="MHM!";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Princess Honne";
                 dia.text="Amael bless you, don't forget praying to god is key of real power. God won't leave you alone if you don't leave praying.";
@@ -2555,23 +2556,23 @@
                 complatequest();
             }
         }
-        else if(l==31)
+        else if(questcode==31)
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Hawk";
                 dia.text="Let's just put you in a basic test. If you can pass, i will teach you a secret technique. Just go kill 20 Rabbushes, middle Eisya, inside the Huge Tree.";
                 openquest.onClick.AddListener(getquest);
                 que.text="YES!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Hawk";
                 dia.text="Rabbushes can be found inside the Huge Tree, located at Middle-Eisya.";
                 openquest.onClick.AddListener(closewindow);
                 que.text="MHM!";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Hawk";
                 dia.text="Nice, you have adequete skill to take a lesson from me, master Hawk. *EXPLAINS THE TECHNIQUE*";
@@ -2584,23 +2585,23 @@
                 complatequest();
             }
         }
-        else if(l==32)
+        else if(questcode==32)
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {
                 name0.text="Leno";
                 dia.text="I want you to duel against Gray Knight, Zelkot. He is the only Gray Knight left. If you take him down in a duel, i will teach you something special.";
                 openquest.onClick.AddListener(getquest);
                 que.text="WOW OKAY!";
             }
-            else if(ply.quest[l]==1)
+            else if(ply.quest[questcode]==1)
             {
                 name0.text="Leno";
                 dia.text="Zelkot is at next floor.";
                 openquest.onClick.AddListener(closewindow);
                 que.text="OK!";
             }
-            else if(ply.quest[l]==2)
+            else if(ply.quest[questcode]==2)
             {
                 name0.text="Leno";
                 dia.text="You are, you defeated last Gray Knight alive, but later, you can duel him again. I will keep my promise and teach you this, This is not an art nor a style. Such a cruel technique... Listen NOW!... *EXPLAINS*";
@@ -2617,7 +2618,7 @@
         // Main-quest givers use slot 100, and which one is speaking is decided by its name. Each
         // accept state wires the button to mainprogress. Each report state pays the reward and
         // moves questmain straight to the next giver's offer state.
-        if(l==100)
+        if(questcode==100)
         {
             if(ply.interacted_npc=="man_mayor")
             {
@@ -2882,9 +2883,9 @@
         // Only one side quest can be active at a time, and ply.questside marks that. An untaken
         // offer from anyone else is then refused by overwriting the dialogue and hiding the
         // button. Slot 100 falls outside 0 to 74, so main quests are never blocked by this.
-        if(l>=0&&l<75&&ply.questside==true)
+        if(questcode>=0&&questcode<75&&ply.questside==true)
         {
-            if(ply.quest[l]==0)
+            if(ply.quest[questcode]==0)
             {   
                 dia.text="Looks like you are already on another mission, come back when you have some time to spend."; 
                 activequest.transform.localScale=new Vector3(0,0,0);

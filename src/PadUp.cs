@@ -20,8 +20,8 @@ public class PadUp : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IEve
     private bool da;
     private Text hpots;
     private Text ppots;
-    private float a;
-    private float b;
+    private float start_y;
+    private float end_y;
     public bool wall;
     public bool wallbreaker;
     public bool fullfree;
@@ -76,7 +76,7 @@ public class PadUp : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IEve
     {
         if (this.walk)
         {
-            this.a = this.ctrl.transform.position.y;
+            this.start_y = this.ctrl.transform.position.y;
         }
     }
 
@@ -84,12 +84,12 @@ public class PadUp : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IEve
     {
         if (this.walk)
         {
-            this.b = this.ctrl.transform.position.y;
+            this.end_y = this.ctrl.transform.position.y;
             // A rise of 0.01 or more within one frame counts as climbing into a wall. The player
             // is then snapped back to last_pos. wallbreaker or fullfree skips this check. Speed is
             // (passive_skills[1] * 2 + 8.5) * speed. For example, skill 1 at speed 1 gives 10.5
             // units per second.
-            if (this.b - this.a < 0.01f && !this.wall || this.wallbreaker || this.fullfree)
+            if (this.end_y - this.start_y < 0.01f && !this.wall || this.wallbreaker || this.fullfree)
             {
                 this.ctrl.transform.Translate(0f, 0f, (this.ply.passive_skills[1] * 2 + 8.5f) * Time.deltaTime * this.ply.speed);
             }

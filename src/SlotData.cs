@@ -11,7 +11,7 @@ using UnityEngine.Audio;
 /// </summary>
 public class SlotData : MonoBehaviour {
 
-    Inventory i;
+    Inventory inv;
     Button ITEMSLOT;
 
     public bool slot;
@@ -43,7 +43,7 @@ public class SlotData : MonoBehaviour {
     // Use this for initialization
     void Start () {
 
-        i = GameObject.Find("INVENTORY_Panel").GetComponent<Inventory>();
+        inv = GameObject.Find("INVENTORY_Panel").GetComponent<Inventory>();
         ITEMSLOT = gameObject.GetComponent<Button>();
         ITEMSLOT.onClick.AddListener(SlotCheck);
         // currency holds the sprite name, not money; it is the key into the item table in
@@ -64,14 +64,14 @@ public class SlotData : MonoBehaviour {
         currency = gameObject.GetComponent<Image>().sprite.name;
         if (!slot)
         {
-            if (!i.selected)
+            if (!inv.selected)
             {
-                i.selected = true;
-            }else if (i.selected)
+                inv.selected = true;
+            }else if (inv.selected)
             {
                 // Because selectedname is overwritten at the end, this only matches when the same
                 // item sprite was clicked twice in a row.
-                if (currency == i.selectedname)
+                if (currency == inv.selectedname)
                 {
                     // Equipping is refused while walking and not attempted while dead; only the
                     // walking case shows a message.
@@ -86,11 +86,11 @@ public class SlotData : MonoBehaviour {
                 }
                 else
                 {
-                    i.selected = false;
+                    inv.selected = false;
                 }
             }
-        }else if (slot) { i.selected = false; }
-        i.selectedname = gameObject.GetComponent<Image>().sprite.name;
+        }else if (slot) { inv.selected = false; }
+        inv.selectedname = gameObject.GetComponent<Image>().sprite.name;
     }
 
     void EQUIP()
@@ -102,27 +102,27 @@ public class SlotData : MonoBehaviour {
         // previous type, or null if none, which matches no branch, so nothing is swapped.
         if (type == armor)
         {
-            CurrentImage.sprite = i.EquippedArmor.sprite;
-            i.EquippedArmor.sprite = temp;
+            CurrentImage.sprite = inv.EquippedArmor.sprite;
+            inv.EquippedArmor.sprite = temp;
         }
         else if (type == sword)
         {
-            CurrentImage.sprite = i.EquippedSword.sprite;
-            i.EquippedSword.sprite = temp;
+            CurrentImage.sprite = inv.EquippedSword.sprite;
+            inv.EquippedSword.sprite = temp;
         }else if(type == accessory)
         {
-            CurrentImage.sprite = i.EquippedAccessory.sprite;
-            i.EquippedAccessory.sprite = temp;
+            CurrentImage.sprite = inv.EquippedAccessory.sprite;
+            inv.EquippedAccessory.sprite = temp;
         }
         currency = CurrentImage.sprite.name;
         // Inventory.Check is run after the sprite swap so it sees the new gear.
-        i.Check();
-        i.selected = false;
+        inv.Check();
+        inv.selected = false;
     }
 
     void FixedUpdate()
     {
-        if (i.transform.localScale == new Vector3(1,1,1))
+        if (inv.transform.localScale == new Vector3(1,1,1))
         {
             CurrentImage = gameObject.GetComponent<Image>();
             // "UIMask" is the sprite name that marks an empty slot; it is only re-read while the
@@ -139,7 +139,7 @@ public class SlotData : MonoBehaviour {
         else
         {
             // Closing the inventory, by scaling it away from (1,1,1), drops any selection.
-            i.selected = false;
+            inv.selected = false;
         }
     }
 
@@ -149,229 +149,229 @@ public class SlotData : MonoBehaviour {
     /// </summary>
     void LateUpdate()
     {
-        if (i.selected)
+        if (inv.selected)
         {
-            if (i.selectedname == "weapon_AngelCutter")
+            if (inv.selectedname == "weapon_AngelCutter")
             {
                 info.text = "Angel Cutter";
                 stat.text = "Tier 3(+190)";
-                i.selectedprice = 10000;
-                price.text = i.selectedprice + "g";
+                inv.selectedprice = 10000;
+                price.text = inv.selectedprice + "g";
                 type = sword;
             }
-            else if (i.selectedname == "weapon_SteelKlinge")
+            else if (inv.selectedname == "weapon_SteelKlinge")
             {
                 info.text = "Steel Glaive";
                 stat.text = "Tier 1(+40)";
-                i.selectedprice = 500;
-                price.text = i.selectedprice + "g";
+                inv.selectedprice = 500;
+                price.text = inv.selectedprice + "g";
                 type = sword;
             }
-            else if (i.selectedname == "weapon_DemonBasher")
+            else if (inv.selectedname == "weapon_DemonBasher")
             {
                 info.text = "Demon Basher";
                 stat.text = "Tier 2(+250)";
-                i.selectedprice = 11000;
-                price.text = i.selectedprice + "g";
+                inv.selectedprice = 11000;
+                price.text = inv.selectedprice + "g";
                 type = sword;
             }
-            else if (i.selectedname == "weapon_ChampionKlinge")
+            else if (inv.selectedname == "weapon_ChampionKlinge")
             {
                 info.text = "Champion's Glaive";
                 stat.text = "Tier 4(+100)";
-                i.selectedprice = 15000;
-                price.text = i.selectedprice + "g";
+                inv.selectedprice = 15000;
+                price.text = inv.selectedprice + "g";
                 type = sword;
             }
-            else if (i.selectedname == "weapon_CommanderKlinge")
+            else if (inv.selectedname == "weapon_CommanderKlinge")
             {
                 info.text = "Commander's Glaive";
                 stat.text = "Tier 3(+85)";
-                i.selectedprice = 5000;
-                price.text = i.selectedprice + "g";
+                inv.selectedprice = 5000;
+                price.text = inv.selectedprice + "g";
                 type = sword;
             }
-            else if (i.selectedname == "weapon_KnightKlinge")
+            else if (inv.selectedname == "weapon_KnightKlinge")
             {
                 info.text = "Knight's Glaive";
                 stat.text = "Tier 2(+60)";
-                i.selectedprice = 1500;
-                price.text = i.selectedprice + "g";
+                inv.selectedprice = 1500;
+                price.text = inv.selectedprice + "g";
                 type = sword;
             }
-            else if (i.selectedname == "weapon_DarkknightKlinge")
+            else if (inv.selectedname == "weapon_DarkknightKlinge")
             {
                 info.text = "DarkKnight Glaive";
                 stat.text = "Tier 2(+160)";
-                i.selectedprice = 7500;
-                price.text = i.selectedprice + "g";
+                inv.selectedprice = 7500;
+                price.text = inv.selectedprice + "g";
                 type = sword;
             }
-            else if (i.selectedname == "weapon_PaladinKlinge")
+            else if (inv.selectedname == "weapon_PaladinKlinge")
             {
                 info.text = "Paladin Glaive";
                 stat.text = "Tier 2(+160)";
-                i.selectedprice = 7500;
-                price.text = i.selectedprice + "g";
+                inv.selectedprice = 7500;
+                price.text = inv.selectedprice + "g";
                 type = sword;
             }
-            else if (i.selectedname == "weapon_IronKlinge")
+            else if (inv.selectedname == "weapon_IronKlinge")
             {
                 info.text = "Iron Glaive";
                 stat.text = "Tier 1(+10)";
-                i.selectedprice = 100;
-                price.text = i.selectedprice + "g";
+                inv.selectedprice = 100;
+                price.text = inv.selectedprice + "g";
                 type = sword;
             }
-            else if (i.selectedname == "weapon_CleaverKlinge")
+            else if (inv.selectedname == "weapon_CleaverKlinge")
             {
                 info.text = "Cleaver";
                 stat.text = "Tier 1(+175)";
-                i.selectedprice = 3000;
-                price.text = i.selectedprice + "g";
+                inv.selectedprice = 3000;
+                price.text = inv.selectedprice + "g";
                 type = sword;
             }
-            else if (i.selectedname == "weapon_ZelkotKlinge")
+            else if (inv.selectedname == "weapon_ZelkotKlinge")
             {
                 info.text = "Distorted Blade";
                 stat.text = "No Tier(+300)";
                 // A price of 0 shows as "0g".
-                i.selectedprice = 0;
-                price.text = i.selectedprice + "g";
+                inv.selectedprice = 0;
+                price.text = inv.selectedprice + "g";
                 type = sword;
             }
-            else if (i.selectedname == "weapon_Nagamaki")
+            else if (inv.selectedname == "weapon_Nagamaki")
             {
                 info.text = "Odachi";
                 // This entry's stat text has no bonus number, unlike the other weapons.
                 stat.text = "Tier 6";
-                i.selectedprice = 2500;
-                price.text = i.selectedprice + "g";
+                inv.selectedprice = 2500;
+                price.text = inv.selectedprice + "g";
                 type = sword;
             }
-            else if (i.selectedname == "armor_SteelArmor")
+            else if (inv.selectedname == "armor_SteelArmor")
             {
                 info.text = "Steel Armor";
                 stat.text = "Def: 10";
-                i.selectedprice = 1000;
-                price.text = i.selectedprice + "g";
+                inv.selectedprice = 1000;
+                price.text = inv.selectedprice + "g";
                 type = armor;
             }
-            else if (i.selectedname == "armor_ZenislayerPlate")
+            else if (inv.selectedname == "armor_ZenislayerPlate")
             {
                 info.text = "ZeniSlayer Plate";
                 stat.text = "Def: 30";
-                i.selectedprice = 13000;
-                price.text = i.selectedprice + "g";
+                inv.selectedprice = 13000;
+                price.text = inv.selectedprice + "g";
                 type = armor;
             }
-            else if (i.selectedname == "armor_LightbringerPlate")
+            else if (inv.selectedname == "armor_LightbringerPlate")
             {
                 info.text = "LightBringer Plate";
                 stat.text = "Def: 30";
-                i.selectedprice = 15000;
-                price.text = i.selectedprice + "g";
+                inv.selectedprice = 15000;
+                price.text = inv.selectedprice + "g";
                 type = armor;
             }
-            else if (i.selectedname == "armor_ChampionPlate")
+            else if (inv.selectedname == "armor_ChampionPlate")
             {
                 info.text = "Champion Plate";
                 stat.text = "Def: 40";
-                i.selectedprice = 20000;
-                price.text = i.selectedprice + "g";
+                inv.selectedprice = 20000;
+                price.text = inv.selectedprice + "g";
                 type = armor;
             }
-            else if (i.selectedname == "armor_CommanderPlate")
+            else if (inv.selectedname == "armor_CommanderPlate")
             {
                 info.text = "Commander Plate";
                 stat.text = "Def: 20";
-                i.selectedprice = 7500;
-                price.text = i.selectedprice + "g";
+                inv.selectedprice = 7500;
+                price.text = inv.selectedprice + "g";
                 type = armor;
             }
-            else if (i.selectedname == "armor_KnightPlate")
+            else if (inv.selectedname == "armor_KnightPlate")
             {
                 info.text = "Knight Plate";
                 stat.text = "Def: 15";
-                i.selectedprice = 5000;
-                price.text = i.selectedprice + "g";
+                inv.selectedprice = 5000;
+                price.text = inv.selectedprice + "g";
                 type = armor;
             }
-            else if (i.selectedname == "armor_IronArmor")
+            else if (inv.selectedname == "armor_IronArmor")
             {
                 info.text = "Iron Armor";
                 stat.text = "Def: 5";
-                i.selectedprice = 500;
-                price.text = i.selectedprice + "g";
+                inv.selectedprice = 500;
+                price.text = inv.selectedprice + "g";
                 type = armor;
             }
-            else if (i.selectedname == "armor_DarkPlate")
+            else if (inv.selectedname == "armor_DarkPlate")
             {
                 info.text = "Darkknight Plate";
                 stat.text = "Def: 25";
-                i.selectedprice = 10000;
-                price.text = i.selectedprice + "g";
+                inv.selectedprice = 10000;
+                price.text = inv.selectedprice + "g";
                 type = armor;
             }
-            else if (i.selectedname == "armor_PaladinPlate")
+            else if (inv.selectedname == "armor_PaladinPlate")
             {
                 info.text = "Paladin Plate";
                 stat.text = "Def: 25";
-                i.selectedprice = 10000;
-                price.text = i.selectedprice + "g";
+                inv.selectedprice = 10000;
+                price.text = inv.selectedprice + "g";
                 type = armor;
             }
-            else if (i.selectedname == "armor_TreePlate")
+            else if (inv.selectedname == "armor_TreePlate")
             {
                 info.text = "Tree Armor";
                 stat.text = "Def: 18";
-                i.selectedprice = 7000;
-                price.text = i.selectedprice + "g";
+                inv.selectedprice = 7000;
+                price.text = inv.selectedprice + "g";
                 type = armor;
             }
-            else if (i.selectedname == "acc_BronzeNecklace")
+            else if (inv.selectedname == "acc_BronzeNecklace")
             {
                 info.text = "Traveller Pendant";
                 stat.text = "+5 DODGE";
-                i.selectedprice = 1000;
-                price.text = i.selectedprice + "g";
+                inv.selectedprice = 1000;
+                price.text = inv.selectedprice + "g";
                 type = accessory;
             }
-            else if (i.selectedname == "acc_SilverNecklace")
+            else if (inv.selectedname == "acc_SilverNecklace")
             {
                 info.text = "Prayer Pendant";
                 stat.text = "+75 PP";
-                i.selectedprice = 5000;
-                price.text = i.selectedprice + "g";
+                inv.selectedprice = 5000;
+                price.text = inv.selectedprice + "g";
                 type = accessory;
             }
-            else if (i.selectedname == "acc_GoldenNecklace")
+            else if (inv.selectedname == "acc_GoldenNecklace")
             {
                 info.text = "Bleeding Pendant";
                 stat.text = "+100 HP";
-                i.selectedprice = 6000;
-                price.text = i.selectedprice + "g";
+                inv.selectedprice = 6000;
+                price.text = inv.selectedprice + "g";
                 type = accessory;
             }
-            else if (i.selectedname == "acc_LightNecklace")
+            else if (inv.selectedname == "acc_LightNecklace")
             {
                 info.text = "Relic of Zeni";
                 stat.text = "+PP REGEN";
-                i.selectedprice = 10000;
-                price.text = i.selectedprice + "g";
+                inv.selectedprice = 10000;
+                price.text = inv.selectedprice + "g";
                 type = accessory;
             }
-            else if (i.selectedname == "acc_DarkNecklace")
+            else if (inv.selectedname == "acc_DarkNecklace")
             {
                 info.text = "Ornament of Lightless";
                 stat.text = "+HP REGEN";
-                i.selectedprice = 10000;
-                price.text = i.selectedprice + "g";
+                inv.selectedprice = 10000;
+                price.text = inv.selectedprice + "g";
                 type = accessory;
             }
         }
         // Clearing with null empties the labels while nothing is selected.
-        if (!i.selected)
+        if (!inv.selected)
         {
             info.text = null;
             stat.text = null;

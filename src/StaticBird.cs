@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class StaticBird : MonoBehaviour {
 
-    Animation i;
+    Animation anim;
     Transform target;
     string to = "target1";
 
@@ -14,7 +14,7 @@ public class StaticBird : MonoBehaviour {
     // Use this for initialization
     void Start () {
 
-        i = gameObject.GetComponent<Animation>();
+        anim = gameObject.GetComponent<Animation>();
         target = GameObject.Find(to).transform;
 
     }
@@ -23,7 +23,7 @@ public class StaticBird : MonoBehaviour {
 
     // Update is called once per frame
     void Update () {
-        i.Play("pigeonf");
+        anim.Play("pigeonf");
 
 
         if (to == "target1")

@@ -11,7 +11,7 @@ public class Treasure : MonoBehaviour {
     Transform ctrl;
     Transform opn;
     MovementController ply;
-    Animation i;
+    Animation anim;
     Button ocs;
     bool z;
 
@@ -24,14 +24,14 @@ public class Treasure : MonoBehaviour {
         opn = GameObject.Find("OPEN_CST").transform;
         ply = GameObject.Find("Player1").GetComponent<MovementController>();
         ocs = GameObject.Find("OPEN_CST").GetComponent<Button>();
-        i = GetComponent<Animation>();
+        anim = GetComponent<Animation>();
 
         ocs.onClick.AddListener(openchest);
 
         // A chest already marked opened in the player's list starts in its unlocked pose.
         if(ply.chest_list[code] == 1)
         {
-            i.Play("Chest_Unlock");
+            anim.Play("Chest_Unlock");
         }
     }
 
@@ -77,7 +77,7 @@ public class Treasure : MonoBehaviour {
         // reward.
         if(code == ply.code_chest)
         {
-            i.Play("Chest_Unlock");
+            anim.Play("Chest_Unlock");
         }
 
 
