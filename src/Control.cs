@@ -5,25 +5,25 @@ public class Control : MonoBehaviour
 {
     MovementController ply;
 
-    PadUp pA;
-    PadHit p4A;
+    PadUp upp;
+    PadHit swing;
 
     bool doit = true;
 
     private void Start()
     {
         ply = GameObject.Find("Player1").GetComponent<MovementController>();
-        pA = GameObject.Find("UP_TAP").GetComponent<PadUp>();
-        p4A = GameObject.Find("SWING_TAP").GetComponent<PadHit>();
+        upp = GameObject.Find("UP_TAP").GetComponent<PadUp>();
+        swing = GameObject.Find("SWING_TAP").GetComponent<PadHit>();
     }
 
-    void do1()
+    void hidepanel()
     {
         transform.localScale = new Vector3(0, 0, 0);
         doit = false;
     }
 
-    void do2()
+    void showpanel()
     {
         transform.localScale = new Vector3(1, 1, 1);
         doit = true;
@@ -39,19 +39,19 @@ public class Control : MonoBehaviour
         // swinging.
         if (ply.Alive == false) // 사망하면
         {
-            pA.walk = false;
-            p4A.hit = false;
+            upp.walk = false;
+            swing.hit = false;
             ply.controller = false;
         }
         if (!ply.Alive && doit)
         {
-            do1();
-            pA.walk = false;
-            p4A.hit = false;
+            hidepanel();
+            upp.walk = false;
+            swing.hit = false;
         }
         else if (ply.Alive && !doit)
         {
-            do2();
+            showpanel();
             // Control is handed back only on the dead-to-alive transition.
             ply.controller = true;
         }

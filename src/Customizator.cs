@@ -10,7 +10,7 @@ public class Customizator : MonoBehaviour
 
     Renderer hair;
     Text h, f;
-    Texture one, two, thr, fou, fiv;
+    Texture face0, face1, face2, face3, face4;
     Image stoi;
     Transform st;
     Text sdia;
@@ -26,12 +26,12 @@ public class Customizator : MonoBehaviour
 
     private void Awake()
     {
-        // Face texture order sets the face index. one is index 0 and fiv is index 4.
-        one = Resources.Load<Texture>("test3face_0");
-        two = Resources.Load<Texture>("test3face_1");
-        thr = Resources.Load<Texture>("test3face_2");
-        fou = Resources.Load<Texture>("test3face_3");
-        fiv = Resources.Load<Texture>("test3face_4");
+        // Face texture order sets the face index: face0 is index 0 and face4 is index 4.
+        face0 = Resources.Load<Texture>("test3face_0");
+        face1 = Resources.Load<Texture>("test3face_1");
+        face2 = Resources.Load<Texture>("test3face_2");
+        face3 = Resources.Load<Texture>("test3face_3");
+        face4 = Resources.Load<Texture>("test3face_4");
 
         // Every scene object is looked up by name. Renaming any of them in the scene makes Find
         // return null, and the next call on the result throws.
@@ -73,9 +73,9 @@ public class Customizator : MonoBehaviour
     void Start()
     {
         ply = GameObject.Find("Player1").GetComponent<MovementController>();
-        // The starting face texture, two, matches the default fnumber of 1 and the "Handsome"
+        // The starting face texture, face1, matches the default fnumber of 1 and the "Handsome"
         // label set in Awake. The hair defaults match the same way: hnumber 1 and "Adventurer".
-        GameObject.Find("Face").GetComponent<SkinnedMeshRenderer>().material.SetTexture("_MainTex", two);
+        GameObject.Find("Face").GetComponent<SkinnedMeshRenderer>().material.SetTexture("_MainTex", face1);
         ply.Immun = true;
     }
 
@@ -285,35 +285,35 @@ public class Customizator : MonoBehaviour
         // loaded from test3face_n, and fnumber, the label and ply.charface must change together.
         if (fnumber == 0f)
         {
-            GameObject.Find("Face").GetComponent<SkinnedMeshRenderer>().material.SetTexture("_MainTex", two);
+            GameObject.Find("Face").GetComponent<SkinnedMeshRenderer>().material.SetTexture("_MainTex", face1);
             fnumber = 1f;
             f.text = "Handsome";
             ply.charface = 1;
         }
         else if (fnumber == 1f)
         {
-            GameObject.Find("Face").GetComponent<SkinnedMeshRenderer>().material.SetTexture("_MainTex", thr);
+            GameObject.Find("Face").GetComponent<SkinnedMeshRenderer>().material.SetTexture("_MainTex", face2);
             fnumber = 2f;
             f.text = "Attractive";
             ply.charface = 2;
         }
         else if (fnumber == 2f)
         {
-            GameObject.Find("Face").GetComponent<SkinnedMeshRenderer>().material.SetTexture("_MainTex", fou);
+            GameObject.Find("Face").GetComponent<SkinnedMeshRenderer>().material.SetTexture("_MainTex", face3);
             fnumber = 3f;
             f.text = "Savage";
             ply.charface = 3;
         }
         else if (fnumber == 3f)
         {
-            GameObject.Find("Face").GetComponent<SkinnedMeshRenderer>().material.SetTexture("_MainTex", fiv);
+            GameObject.Find("Face").GetComponent<SkinnedMeshRenderer>().material.SetTexture("_MainTex", face4);
             fnumber = 4f;
             f.text = "Edgy";
             ply.charface = 4;
         }
         else if (fnumber == 4f)
         {
-            GameObject.Find("Face").GetComponent<SkinnedMeshRenderer>().material.SetTexture("_MainTex", one);
+            GameObject.Find("Face").GetComponent<SkinnedMeshRenderer>().material.SetTexture("_MainTex", face0);
             fnumber = 0f;
             f.text = "Nice-Guy";
             ply.charface = 0;
@@ -326,35 +326,35 @@ public class Customizator : MonoBehaviour
         // This is the reverse of Facer. It wraps from 0 to 4.
         if (fnumber == 0f)
         {
-            GameObject.Find("Face").GetComponent<SkinnedMeshRenderer>().material.SetTexture("_MainTex", fiv);
+            GameObject.Find("Face").GetComponent<SkinnedMeshRenderer>().material.SetTexture("_MainTex", face4);
             fnumber = 4f;
             f.text = "Edgy";
             ply.charface = 4;
         }
         else if (fnumber == 1f)
         {
-            GameObject.Find("Face").GetComponent<SkinnedMeshRenderer>().material.SetTexture("_MainTex", one);
+            GameObject.Find("Face").GetComponent<SkinnedMeshRenderer>().material.SetTexture("_MainTex", face0);
             fnumber = 0f;
             f.text = "Nice-Guy";
             ply.charface = 0;
         }
         else if (fnumber == 2f)
         {
-            GameObject.Find("Face").GetComponent<SkinnedMeshRenderer>().material.SetTexture("_MainTex", two);
+            GameObject.Find("Face").GetComponent<SkinnedMeshRenderer>().material.SetTexture("_MainTex", face1);
             fnumber = 1f;
             f.text = "Handsome";
             ply.charface = 1;
         }
         else if (fnumber == 3f)
         {
-            GameObject.Find("Face").GetComponent<SkinnedMeshRenderer>().material.SetTexture("_MainTex", thr);
+            GameObject.Find("Face").GetComponent<SkinnedMeshRenderer>().material.SetTexture("_MainTex", face2);
             fnumber = 2f;
             f.text = "Attractive";
             ply.charface = 2;
         }
         else if (fnumber == 4f)
         {
-            GameObject.Find("Face").GetComponent<SkinnedMeshRenderer>().material.SetTexture("_MainTex", fou);
+            GameObject.Find("Face").GetComponent<SkinnedMeshRenderer>().material.SetTexture("_MainTex", face3);
             fnumber = 3f;
             f.text = "Savage";
             ply.charface = 3;

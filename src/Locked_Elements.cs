@@ -158,11 +158,11 @@ public class Locked_Elements : MonoBehaviour
 
 			mov.charface = data.face;
 			// The face texture name is built from the number, e.g. face 2 gives "test3face_2".
-			string checknpc = ("test3face_" + Convert.ToString (data.face));
-			GameObject.Find ("Face").GetComponent<SkinnedMeshRenderer>().material.SetTexture("_MainTex", Resources.Load<Texture>(checknpc));
+			string facetexture = ("test3face_" + Convert.ToString (data.face));
+			GameObject.Find ("Face").GetComponent<SkinnedMeshRenderer>().material.SetTexture("_MainTex", Resources.Load<Texture>(facetexture));
 
 			mov.charhair = data.hair;
-			string hairnpc = Convert.ToString (data.hair) + "_Hair";
+			string hairname = Convert.ToString (data.hair) + "_Hair";
 			// All nine hair objects are hidden first, so exactly one shows afterwards.
 			GameObject.Find ("0_Hair").GetComponent<SkinnedMeshRenderer> ().enabled = false;
 			GameObject.Find ("1_Hair").GetComponent<SkinnedMeshRenderer> ().enabled = false;
@@ -176,9 +176,9 @@ public class Locked_Elements : MonoBehaviour
 			// Hair 0 to 3 use SkinnedMeshRenderer and 4 to 8 use MeshRenderer; a hair value
 			// outside 0 to 8 makes Find return null.
 			if (mov.charhair < 4) {
-				GameObject.Find (hairnpc).GetComponent<SkinnedMeshRenderer>().enabled=true;
+				GameObject.Find (hairname).GetComponent<SkinnedMeshRenderer>().enabled=true;
 			} else {
-				GameObject.Find (hairnpc).GetComponent<MeshRenderer>().enabled=true;
+				GameObject.Find (hairname).GetComponent<MeshRenderer>().enabled=true;
 			}
 
 			for (int i = 0; i < 16; i++) {

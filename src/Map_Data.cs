@@ -15,7 +15,7 @@ public class Map_Data : MonoBehaviour
 	Transform list;
 	float y;
 	float x;
-	bool tt;
+	bool shown;
 
 	void Start(){
 		openmap = GetComponent<Button> ();
@@ -29,12 +29,12 @@ public class Map_Data : MonoBehaviour
 	}
 
 	void FixedUpdate(){
-		// When the list closes, the map is hidden once, on the next fixed step, using tt as the
+		// When the list closes, the map is hidden once, on the next fixed step, using shown as the
 		// flag.
 		if (list.localScale == new Vector3 (0, 0, 0)) {
-			if (tt) {
+			if (shown) {
 				eisya.localScale = new Vector3 (0, 0, 0);
-				tt = false;
+				shown = false;
 			}
 		}
 		if (eisya.localScale == new Vector3 (1, 1, 1)) {
@@ -44,7 +44,7 @@ public class Map_Data : MonoBehaviour
 			// marker at (20, 5, 0).
 			point.position = new Vector3 (x, y, 0);
 			point.position /= 2;
-			tt = true;
+			shown = true;
 		}
 	}
 

@@ -373,15 +373,15 @@ public class MovementController : MonoBehaviour {
 		reg = true;
 		// The regen cooldown in whole seconds is 6 / (1 + acc_hp_regen). With acc_hp_regen 1 that
 		// is 3 seconds, and at 6 or more it is 0, so healing then happens every frame.
-		int hhh = 6 / (1 + acc_hp_regen);
-		yield return new WaitForSeconds (hhh);
+		int wait = 6 / (1 + acc_hp_regen);
+		yield return new WaitForSeconds (wait);
 		reg = false;
 	}
 
 	private IEnumerator RegenerationP (){
 		regpp = true;
-		int ppp = 8 / (1 + acc_pp_regen);
-		yield return new WaitForSeconds (ppp);
+		int wait = 8 / (1 + acc_pp_regen);
+		yield return new WaitForSeconds (wait);
 		regpp = false;
 	}
 
@@ -428,8 +428,8 @@ public class MovementController : MonoBehaviour {
 	/// cleared at the first expiry, and each thought takes back its own lift.
 	/// </summary>
 	private IEnumerator mind0 (string tex){
-		float psi = Time.deltaTime * 5f;
-		mwrn.Translate (0f, psi, 0f);
+		float lift = Time.deltaTime * 5f;
+		mwrn.Translate (0f, lift, 0f);
 		
 			mwrntxt.text += tex + " ";
 
@@ -437,7 +437,7 @@ public class MovementController : MonoBehaviour {
 		yield return new WaitForSeconds (3f);
 
 		mwrntxt.text = null;
-		mwrn.Translate (0f, -psi, 0f);
+		mwrn.Translate (0f, -lift, 0f);
 	}
 
 

@@ -8,7 +8,7 @@ using UnityEngine.EventSystems;
 /// </summary>
 public class PadSensetive : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IEventSystemHandler
 {
-    private PadUp up1;
+    private PadUp upp;
     private MovementController ply;
     private Transform pointer;
     private Vector2 pointerposition;
@@ -16,22 +16,22 @@ public class PadSensetive : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
     private float ay;
     private float a;
     private float b;
-    private Transform j1;
-    private Transform j2;
-    private Transform j3;
-    private Transform j4;
-    private Transform j5;
-    private Transform j6;
-    private Transform j7;
-    private Transform j8;
-    private Transform di1;
-    private Transform di2;
-    private Transform di3;
-    private Transform di4;
-    private Transform di5;
-    private Transform di6;
-    private Transform di7;
-    private Transform di8;
+    private Transform joint_up;
+    private Transform joint_down;
+    private Transform joint_left;
+    private Transform joint_leftup;
+    private Transform joint_leftdown;
+    private Transform joint_right;
+    private Transform joint_rightup;
+    private Transform joint_rightdown;
+    private Transform dir_up;
+    private Transform dir_down;
+    private Transform dir_left;
+    private Transform dir_right;
+    private Transform dir_rightup;
+    private Transform dir_rightdown;
+    private Transform dir_leftdown;
+    private Transform dir_leftup;
     private Transform stock;
     private Transform dash;
     public bool doit;
@@ -49,26 +49,26 @@ public class PadSensetive : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
 
     private void Awake()
     {
-        this.up1 = GameObject.Find("UP_TAP").GetComponent<PadUp>();
+        this.upp = GameObject.Find("UP_TAP").GetComponent<PadUp>();
         this.ply = GameObject.Find("Player1").GetComponent<MovementController>();
         this.pointer = GameObject.Find("FINGER_POINT").transform;
         this.ctrl = this.ply.GetComponent<CharacterController>();
-        this.j1 = GameObject.Find("JOINT_UP").transform;
-        this.j2 = GameObject.Find("JOINT_DOWN").transform;
-        this.j3 = GameObject.Find("JOINT_LEFT").transform;
-        this.j4 = GameObject.Find("JOINT_LEFTUP").transform;
-        this.j5 = GameObject.Find("JOINT_LEFTDOWN").transform;
-        this.j6 = GameObject.Find("JOINT_RIGHT").transform;
-        this.j7 = GameObject.Find("JOINT_RIGHTUP").transform;
-        this.j8 = GameObject.Find("JOINT_RIGHTDOWN").transform;
-        this.di1 = GameObject.Find("u_dir").transform;
-        this.di2 = GameObject.Find("d_dir").transform;
-        this.di3 = GameObject.Find("l_dir").transform;
-        this.di4 = GameObject.Find("r_dir").transform;
-        this.di5 = GameObject.Find("ru_dir").transform;
-        this.di6 = GameObject.Find("rd_dir").transform;
-        this.di7 = GameObject.Find("ld_dir").transform;
-        this.di8 = GameObject.Find("lu_dir").transform;
+        this.joint_up = GameObject.Find("JOINT_UP").transform;
+        this.joint_down = GameObject.Find("JOINT_DOWN").transform;
+        this.joint_left = GameObject.Find("JOINT_LEFT").transform;
+        this.joint_leftup = GameObject.Find("JOINT_LEFTUP").transform;
+        this.joint_leftdown = GameObject.Find("JOINT_LEFTDOWN").transform;
+        this.joint_right = GameObject.Find("JOINT_RIGHT").transform;
+        this.joint_rightup = GameObject.Find("JOINT_RIGHTUP").transform;
+        this.joint_rightdown = GameObject.Find("JOINT_RIGHTDOWN").transform;
+        this.dir_up = GameObject.Find("u_dir").transform;
+        this.dir_down = GameObject.Find("d_dir").transform;
+        this.dir_left = GameObject.Find("l_dir").transform;
+        this.dir_right = GameObject.Find("r_dir").transform;
+        this.dir_rightup = GameObject.Find("ru_dir").transform;
+        this.dir_rightdown = GameObject.Find("rd_dir").transform;
+        this.dir_leftdown = GameObject.Find("ld_dir").transform;
+        this.dir_leftup = GameObject.Find("lu_dir").transform;
         this.stock = GameObject.Find("WALKPAD").transform;
         this.dash = GameObject.Find("DASH_POINT").transform;
     }
@@ -103,7 +103,7 @@ public class PadSensetive : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
     public void OnPointerUp(PointerEventData eventData)
     {
         this.doit = false;
-        this.up1.walk = false;
+        this.upp.walk = false;
         this.pointer.transform.localScale = new Vector3(0f, 0f, 0f);
         this.dash.localScale = new Vector3(0f, 0f, 0f);
         this.das = false;
@@ -140,15 +140,15 @@ public class PadSensetive : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
             // joint is refreshed. Between 40 and 50 px the player walks without turning.
             if (dist > 40f)
             {
-                this.up = Vector2.Distance(this.j1.position, this.pointer.position);
-                this.down = Vector2.Distance(this.j2.position, this.pointer.position);
-                this.left = Vector2.Distance(this.j3.position, this.pointer.position);
-                this.leftup = Vector2.Distance(this.j4.position, this.pointer.position);
-                this.leftdown = Vector2.Distance(this.j5.position, this.pointer.position);
-                this.right = Vector2.Distance(this.j6.position, this.pointer.position);
-                this.rightup = Vector2.Distance(this.j7.position, this.pointer.position);
-                this.rightdown = Vector2.Distance(this.j8.position, this.pointer.position);
-                this.up1.walk = true;
+                this.up = Vector2.Distance(this.joint_up.position, this.pointer.position);
+                this.down = Vector2.Distance(this.joint_down.position, this.pointer.position);
+                this.left = Vector2.Distance(this.joint_left.position, this.pointer.position);
+                this.leftup = Vector2.Distance(this.joint_leftup.position, this.pointer.position);
+                this.leftdown = Vector2.Distance(this.joint_leftdown.position, this.pointer.position);
+                this.right = Vector2.Distance(this.joint_right.position, this.pointer.position);
+                this.rightup = Vector2.Distance(this.joint_rightup.position, this.pointer.position);
+                this.rightdown = Vector2.Distance(this.joint_rightdown.position, this.pointer.position);
+                this.upp.walk = true;
             }
             // The branch whose joint is strictly nearest decides the facing. On an exact tie no
             // branch matches, and the old rotation is kept.
@@ -157,11 +157,11 @@ public class PadSensetive : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
                 this.das = false;
                 if (this.up < this.down && this.up < this.left && this.up < this.right && this.up < this.leftup && this.up < this.rightup && this.up < this.leftdown && this.up < this.rightdown)
                 {
-                    this.ctrl.transform.rotation = this.di1.rotation;
+                    this.ctrl.transform.rotation = this.dir_up.rotation;
                     // Dashing happens only when facing up, when the marker is closer to the dash
                     // point than to the up joint, and only while no wall is flagged. The speed is
                     // passive_skills[1] * 1.5 + 5, so skill 2 gives 8 units per second.
-                    if (dashdist < this.up && this.ply.Action && !this.up1.wall)
+                    if (dashdist < this.up && this.ply.Action && !this.upp.wall)
                     {
                         this.ctrl.transform.Translate(0f, 0f, (this.ply.passive_skills[1] * 1.5f + 5f) * Time.deltaTime);
                         this.das = true;
@@ -173,39 +173,39 @@ public class PadSensetive : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
                 }
                 else if (this.down < this.up && this.down < this.left && this.down < this.right && this.down < this.leftup && this.down < this.rightup && this.down < this.leftdown && this.down < this.rightdown)
                 {
-                    this.ctrl.transform.rotation = this.di2.rotation;
+                    this.ctrl.transform.rotation = this.dir_down.rotation;
                 }
                 else if (this.left < this.up && this.left < this.down && this.left < this.right && this.left < this.leftup && this.left < this.rightup && this.left < this.leftdown && this.left < this.rightdown)
                 {
-                    this.ctrl.transform.rotation = this.di3.rotation;
+                    this.ctrl.transform.rotation = this.dir_left.rotation;
                 }
                 else if (this.right < this.up && this.right < this.down && this.left > this.right && this.right < this.leftup && this.right < this.rightup && this.right < this.leftdown && this.right < this.rightdown)
                 {
-                    this.ctrl.transform.rotation = this.di4.rotation;
+                    this.ctrl.transform.rotation = this.dir_right.rotation;
                 }
                 else if (this.rightup < this.up && this.rightup < this.down && this.rightup < this.left && this.rightup < this.leftup && this.rightup < this.right && this.rightup < this.leftdown && this.rightup < this.rightdown)
                 {
-                    this.ctrl.transform.rotation = this.di5.rotation;
+                    this.ctrl.transform.rotation = this.dir_rightup.rotation;
                     this.das = false;
                 }
                 else if (this.rightdown < this.up && this.rightdown < this.down && this.rightdown < this.left && this.rightdown < this.leftup && this.rightdown < this.right && this.rightdown < this.leftdown && this.rightdown < this.rightup)
                 {
-                    this.ctrl.transform.rotation = this.di6.rotation;
+                    this.ctrl.transform.rotation = this.dir_rightdown.rotation;
                 }
                 else if (this.leftdown < this.up && this.leftdown < this.down && this.leftdown < this.left && this.leftdown < this.leftup && this.leftdown < this.right && this.leftdown < this.rightdown && this.leftdown < this.rightup)
                 {
-                    this.ctrl.transform.rotation = this.di7.rotation;
+                    this.ctrl.transform.rotation = this.dir_leftdown.rotation;
                 }
                 else if (this.leftup < this.up && this.leftup < this.down && this.leftup < this.left && this.leftup < this.leftdown && this.leftup < this.right && this.leftup < this.rightdown && this.leftup < this.rightup)
                 {
-                    this.ctrl.transform.rotation = this.di8.rotation;
+                    this.ctrl.transform.rotation = this.dir_leftup.rotation;
                     this.das = false;
                 }
                 // A wall flagged by PadUp cancels the walk for this frame after the turn is
                 // applied.
-                if (this.up1.wall)
+                if (this.upp.wall)
                 {
-                    this.up1.walk = false;
+                    this.upp.walk = false;
                 }
             }
         }

@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// </summary>
 public class PadSettingsOn : MonoBehaviour, IPointerUpHandler, IEventSystemHandler
 {
-    private Button Tune;
+    private Button tuneButton;
     public AudioClip tap;
     private AudioSource asource;
     private bool setting;
@@ -21,8 +21,8 @@ public class PadSettingsOn : MonoBehaviour, IPointerUpHandler, IEventSystemHandl
         backButton.onClick.AddListener(this.close);
         Button teleButton = GameObject.Find("GAME_TELE").GetComponent<Button>();
         teleButton.onClick.AddListener(this.telep);
-        this.Tune = GameObject.Find("GAME_TUNE").GetComponent<Button>();
-        this.Tune.onClick.AddListener(this.tunes);
+        this.tuneButton = GameObject.Find("GAME_TUNE").GetComponent<Button>();
+        this.tuneButton.onClick.AddListener(this.tunes);
     }
 
     public void OnPointerUp(PointerEventData eventData)

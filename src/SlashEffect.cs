@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Projectile for the active skills: it stays hidden at zero scale until ply.throwit is set, then
-/// launches once per cast, moves, and the T coroutine ends the cast.
+/// launches once per cast, moves, and the endcast coroutine ends the cast.
 /// </summary>
 public class SlashEffect : MonoBehaviour {
 
@@ -106,8 +106,8 @@ public class SlashEffect : MonoBehaviour {
             if (throw_wild) { transform.Translate(0, 0, 20.0f * Time.deltaTime); }
             if (throw_cut) { transform.Translate(0, 0, 25.0f * Time.deltaTime); }
             close = false;
-            // doit makes the setup run once per cast; T clears it when the cast ends, so the next
-            // throwit starts fresh.
+            // doit makes the setup run once per cast; endcast clears it when the cast ends, so the
+            // next throwit starts fresh.
             if (!doit)
             {
                 // The projectile is shown again, since the end of the last cast hid it. The facing
@@ -118,32 +118,32 @@ public class SlashEffect : MonoBehaviour {
                 {
                     transform.position = rang.position;
                     throw_wild = true;
-                    StartCoroutine(sl());
+                    StartCoroutine(fade_wild());
                     // Lifetimes: slash 0.45 s, uppercut 0.5 s, windwhirl 0.35 s, tornado 1 s. Each
-                    // visual fade finishes before its T ends. For example the slash fades at 0.25
-                    // to 0.35 s, and the cast ends at 0.45 s.
-                    StartCoroutine(T(0.45f));
+                    // visual fade finishes before its endcast ends. For example the slash fades at
+                    // 0.25 to 0.35 s, and the cast ends at 0.45 s.
+                    StartCoroutine(endcast(0.45f));
                 }
                 if (ply.uppercut)
                 {
                     transform.position = rang.position;
                     throw_cut = true;
-                    StartCoroutine(sl4());
-                    StartCoroutine(T(0.5f));
+                    StartCoroutine(fade_cut());
+                    StartCoroutine(endcast(0.5f));
                 }
                 if (ply.windwhirl)
                 {
                     transform.position = ctrl.position;
                     throw_windwhirl = true;
-                    StartCoroutine(sl3());
-                    StartCoroutine(T(0.35f));
+                    StartCoroutine(fade_windwhirl());
+                    StartCoroutine(endcast(0.35f));
                 }
                 if (ply.dragoncut)
                 {
                     transform.position = rang.position;
                     throw_tornado = true;
-                    StartCoroutine(sl2());
-                    StartCoroutine(T(1f));
+                    StartCoroutine(fade_tornado());
+                    StartCoroutine(endcast(1f));
                 }
                 doit = true;
             }
@@ -162,7 +162,7 @@ public class SlashEffect : MonoBehaviour {
     /// Ends the cast: it clears ply.throwit, every projectile flag and fade. This is the only place
     /// shown that resets throwit.
     /// </summary>
-    IEnumerator T(float time)
+    IEnumerator endcast(float time)
     {
         yield return new WaitForSeconds(time);
         ply.throwit = false;
@@ -175,7 +175,7 @@ public class SlashEffect : MonoBehaviour {
         fade = false;
     }
 
-    IEnumerator sl()
+    IEnumerator fade_wild()
     {
         yield return new WaitForSeconds(0.25f);
         // From here on, fade stops Update from forcing the effect back to full scale, so the
@@ -190,7 +190,7 @@ public class SlashEffect : MonoBehaviour {
         ply.SetStats();
     }
 
-    IEnumerator sl2()
+    IEnumerator fade_tornado()
     {
         // The tornado grows for 0.7 s, then thins on X and Z while keeping its height.
         yield return new WaitForSeconds(0.7f);
@@ -203,7 +203,7 @@ public class SlashEffect : MonoBehaviour {
         ply.SetStats();
     }
 
-    IEnumerator sl3()
+    IEnumerator fade_windwhirl()
     {
         yield return new WaitForSeconds(0.15f);
         fade = true;
@@ -216,7 +216,7 @@ public class SlashEffect : MonoBehaviour {
         ply.SetStats();
     }
 
-    IEnumerator sl4()
+    IEnumerator fade_cut()
     {
         yield return new WaitForSeconds(0.25f);
         fade = true;

@@ -31,10 +31,10 @@ public class Tutorial : MonoBehaviour {
     /// Runs each physics step, so the arrow bob below happens every step, not on a timer.
     /// </summary>
     void FixedUpdate () {
-        float dit = Dizt(fence.position, ctrl.position);
+        float dist = Dizt(fence.position, ctrl.position);
 
         // 25 is squared distance, so the blocked sign shows within 5 units of the fence.
-        if(dit < 25)
+        if(dist < 25)
         {
             block.localScale = new Vector3(20, 20, 20);
             block.LookAt(cam);
