@@ -130,10 +130,8 @@ public class MovementController : MonoBehaviour {
 		animatorController = body.GetComponent<Animator> ();
 
         GameObject.Find ("DEATH_Panel").transform.localScale = new Vector3 (0, 0, 0);
-		Button btnselect = ToggleAction.GetComponent<Button> ();
-		btnselect.onClick.AddListener (ToggleSwap);
-		Button btnselectout = Revive.GetComponent<Button> ();
-		btnselectout.onClick.AddListener (ReviveMe);
+		ToggleAction.onClick.AddListener (ToggleSwap);
+		Revive.onClick.AddListener (ReviveMe);
 		spawn = GameObject.Find ("SpawnPoint");
 		upp = GameObject.Find ("UP_TAP").GetComponent<PadUp>();
 		pad = GameObject.Find ("SENSETIVE_PAD").GetComponent<PadSensetive>();
@@ -150,8 +148,7 @@ public class MovementController : MonoBehaviour {
 		asource = GameObject.Find ("PlayerVoice").GetComponent<AudioSource>();
 		etc_source = GameObject.Find ("ETC_Sound").GetComponent<AudioSource>();
 		ToggleRanged = GameObject.Find ("StealthPanel").GetComponent<Button> ();
-		Button cen = ToggleRanged.GetComponent<Button> ();
-		cen.onClick.AddListener (close_targetinrange);
+		ToggleRanged.onClick.AddListener (close_targetinrange);
 
 		poison_ef = GameObject.Find("Player_Poison").transform;
 		curse_ef = GameObject.Find("Player_Curse").transform;
@@ -602,14 +599,9 @@ public class MovementController : MonoBehaviour {
 	/// second level-up for the same threshold.
 	/// </summary>
 	private IEnumerator levelup(){
-		bool pley = true;
 		etc_source.clip = Resources.Load<AudioClip> ("sound_level");
-
-		if (pley) {		
-			pley = false;
-			etc_source.Play();
-			mind ("+LVL ");
-		}
+		etc_source.Play();
+		mind ("+LVL ");
 		Level ++;
 		inv.Check ();
 		SetStats ();

@@ -43,24 +43,18 @@ public class SlashEffect : MonoBehaviour {
     }
 
     /// <summary>
-    /// Any Enemy or EnemyFar hit during a throw gets one skill hit; slt2 is a local, so its guard
-    /// always passes and each enemy entering the trigger is processed once per entry.
+    /// Any Enemy or EnemyFar hit during a throw gets one skill hit each time it enters the trigger.
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
-        bool slt2 = false;
         if (ply.throwit && other.gameObject.CompareTag("Enemy") || ply.throwit && other.gameObject.CompareTag("EnemyFar"))
         {
             MOB m = other.GetComponent<MOB>();
             if (m.Alive && !ply.Immun)
             {
                 m.hit = 1;
-                if (!slt2)
-                {
-                    // m.skll blocks a second hit coroutine on an enemy already being processed.
-                    if (!m.skll) { StartCoroutine(m.BeingHit_skill()); }
-                    slt2 = true;
-                }
+                // m.skll blocks a second hit coroutine on an enemy already being processed.
+                if (!m.skll) { StartCoroutine(m.BeingHit_skill()); }
                 // Only windwhirl knocks enemies back.
                 if(throw_windwhirl) { m.Knockback(); }
                 // Death is checked straight after the hit starts, so an enemy only dies here if
