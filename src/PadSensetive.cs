@@ -13,8 +13,8 @@ public class PadSensetive : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
     private Transform pointer;
     private Vector2 pointerposition;
     private CharacterController ctrl;
-    private float ay;
-    private float a;
+    private float mouse_y;
+    private float mouse_x;
     private float b;
     private Transform joint_up;
     private Transform joint_down;
@@ -129,9 +129,9 @@ public class PadSensetive : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
             }
             else if (dist > 250f)
             {
-                this.a = Input.GetAxis("Mouse X");
-                this.ay = Input.GetAxis("Mouse Y");
-                this.pointer.transform.Translate(this.a, this.ay, 0f);
+                this.mouse_x = Input.GetAxis("Mouse X");
+                this.mouse_y = Input.GetAxis("Mouse Y");
+                this.pointer.transform.Translate(this.mouse_x, this.mouse_y, 0f);
             }
             // Dash distance is measured from the marker, not the raw touch, so it stays bounded
             // even when the finger strays.
